@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class AnimOblikNoktaDesni : MonoBehaviour {
+
+	InterfejsAnimacije interfaceAnimacije;
+
+	
+	void Awake() 
+	{
+		interfaceAnimacije = GameObject.Find("Interfejs kamera").GetComponent<InterfejsAnimacije>();
+	}
+	
+	public void StartEvent()
+	{
+		if (this.gameObject.GetComponent<Animation>()["Kartica nokti izlazi"].speed == -1)
+		{
+		}
+	}
+	
+	public void EndEvent()
+	{
+		if (this.gameObject.GetComponent<Animation>()["Kartica nokti izlazi"].speed == 1)
+		{
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class AnimPaleteOdlaze : MonoBehaviour {
+
+	InterfejsAnimacije interfaceAnimacije;
+	bool changeMode;
+
+	void Awake() 
+	{
+		interfaceAnimacije = GameObject.Find("Interfejs kamera").GetComponent<InterfejsAnimacije>();
+	}
+	
+	public void PlayAnimPaleteOdlaze(bool isChangeMode)
+	{
+		changeMode = isChangeMode;
+		AnimationExtensions.PlayFromStart(this.gameObject.GetComponent<Animation>(),"Cirkoni odlaze");
+	}
+
+	public void EndEvent()
+	{
+		if (this.gameObject.GetComponent<Animation>()["Cirkoni odlaze"].speed == 1)
+		{
+			if (changeMode)
+			{
+				interfaceAnimacije.ModPaletaZavrsilaAnimacijuChangeMod();
+			}
+			else
+			{
+				interfaceAnimacije.ModPaletaZavrsilaAnimacijuPrevNext();
+			}
+		}
+	}
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class AnimSakaComand : MonoBehaviour {
+
+	InterfejsAnimacije interfaceAnimacije;
+	bool changeMode;
+	
+	void Awake() 
+	{
+		interfaceAnimacije = GameObject.Find("Interfejs kamera").GetComponent<InterfejsAnimacije>();
+	}
+	
+	public void PlayAnimDugmiciOdlaze(bool isChangeMode)
+	{
+		changeMode = isChangeMode;
+		AnimationExtensions.PlayFromEnd(this.gameObject.GetComponent<Animation>(),"Kartica nokti izlazi");
+	}
+
+		public void StartEvent()
+		{
+			if (this.gameObject.GetComponent<Animation>()["Kartica nokti izlazi"].speed == -1)
+			{
+				if (changeMode)
+				{
+				interfaceAnimacije.ModZoomOutComand(false);
+				}
+			}
+		}
+
+	public void EndEvent()
+	{
+		if (this.gameObject.GetComponent<Animation>()["Kartica nokti izlazi"].speed == 1)
+		{
+		}
+	}
+}

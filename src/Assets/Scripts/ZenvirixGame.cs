@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ZenvirixGame : MonoBehaviour
+{
+	public ZenvirixGame(){}
+	
+	void Start ()
+	{
+	}
+	void Update ()
+	{
+	}
+}

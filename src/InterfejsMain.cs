@@ -4,7 +4,6 @@ using System.IO;
 using System;
 using System.Xml.Serialization;
 
-using SimpleJSON;
 
 
 public class InterfejsMain : MonoBehaviour {
@@ -90,6 +89,12 @@ public class InterfejsMain : MonoBehaviour {
 		}
 		
 		GameObject.Find("LanguageManager").GetComponent<LanguageManager>().setChangeLanguageSceneMenu(LanguageManager.chosenLanguage);
+
+		// Dnevna nagrada kada je poceo novi dan od poslednje nagrade; nova nagrada stize pocetkom sledeceg dana
+		DateTime lastReward = PlayerPrefs.HasKey("DailyRewardsDate") ? DateTime.Parse(PlayerPrefs.GetString("DailyRewardsDate"), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind) : DateTime.MinValue;
+		if(lastReward.Date < DateTime.Now.Date) {
+			GameObject.Find("IN App Holder desni").GetComponent<DailyRewards>().ShowDailyRewards(lastReward.Date.AddDays(1));
+		}
 	}
 	
 	void Update() {

@@ -136,7 +136,7 @@ internal static class AnimationExtensions
         yield return null;
     }
 
-    public static System.Collections.IEnumerator Play(this Animation animation, string clipName, float numberOfFrames, float frameCount, bool player)
+    public static System.Collections.IEnumerator Play(this Animation animation, string clipName, float numberOfFrames, float frameCount, bool player = false)
     {
 
         AnimationState _currState = animation[clipName];

@@ -1,0 +1,144 @@
+using UnityEngine;
+
+// Izbor cetkice, boje laka, bocice na polici i paterna za Farbanje
+public class FarbanjeManager : MonoBehaviour
+{
+	public Farbanje farbanje;
+
+	void Awake()
+	{
+		if(farbanje == null)
+		{
+			farbanje = GetComponent<Farbanje>();
+		}
+	}
+
+	public void GetSmallBrush()
+	{
+		SetParametarskaCetkica(10);
+	}
+
+	public void GetMediumBrush()
+	{
+		SetParametarskaCetkica(20);
+	}
+
+	public void GetLargeBrush()
+	{
+		SetParametarskaCetkica(40);
+	}
+
+	void SetParametarskaCetkica(int poluDimenzija)
+	{
+		farbanje.isTackastaPecat = false;
+		farbanje.SetParametarskuCetkicu(poluDimenzija);
+	}
+
+	public void GetSprejCetkicu()
+	{
+		farbanje.isTackastaPecat = false;
+		farbanje.SetSprejCetkicu();
+	}
+
+	// Tackice: pecat iz polja (stikerX, stikerY) teksture Tackice, pun, pola i cetvrtina velicine
+	public void GetPointBrushFull()
+	{
+		SetTackastiPecat(1);
+	}
+
+	public void GetPointBrushHalf()
+	{
+		SetTackastiPecat(2);
+	}
+
+	public void GetPointBrushQuater()
+	{
+		SetTackastiPecat(4);
+	}
+
+	void SetTackastiPecat(int scale)
+	{
+		Texture2D pecat = (Texture2D)Resources.Load("Texture/Tackice");
+		if(pecat != null)
+		{
+			farbanje.teksturaCetkice = pecat;
+		}
+		farbanje.isTackastaPecat = true;
+		farbanje.stikerX = 0;
+		farbanje.stikerY = 0;
+		farbanje.SetTeksturaCetkicu(scale);
+	}
+
+	// Boja i vrsta laka za cetkicu; paterni uzimaju boju laka
+	public void ChangeColor(Color color, string type)
+	{
+		farbanje.SetBrush((Color32)color);
+		farbanje.lakType = type;
+
+		Parser.SetListPaternColor(color);
+		ObojiPolicuPaterna("Polica za kupovinu nova_5", color);
+		ObojiPolicuPaterna("drugaPolica za kupovinu nova_5", color);
+	}
+
+	void ObojiPolicuPaterna(string polica, Color color)
+	{
+		GameObject go = GameObject.Find(polica);
+		if(go != null && go.GetComponent<Patern>() != null && go.GetComponent<Patern>().dataItem != null)
+		{
+			go.GetComponent<Patern>().SetColor(color);
+		}
+	}
+
+	// Bocica na "Lak holder": mesh laka, stakla i poklopca i njihovi materijali (staklo moze biti bez materijala)
+	public void ChangeMeshBocica(LakItem lakItem, Material materialLak, Material materialStaklo, Material materialPoklopac)
+	{
+		Transform lakHolder = GameObject.Find("Lak holder").transform;
+
+		Transform lak = NadjiDete(lakHolder, "ChinaGlazeLak");
+		lak.GetComponent<MeshFilter>().mesh = Parser.GetMeshLak(lakItem.meshBocica);
+		if(materialLak != null)
+		{
+			lak.GetComponent<Renderer>().material = materialLak;
+		}
+		lak.GetComponent<Renderer>().material.SetColor("_BaseColor", lakItem.mainColor);
+
+		Transform staklo = NadjiDete(lakHolder, "ChinaGlazeStaklo");
+		staklo.GetComponent<MeshFilter>().mesh = Parser.GetMeshStaklo(lakItem.meshBocica);
+		if(materialStaklo != null)
+		{
+			staklo.GetComponent<Renderer>().material = materialStaklo;
+		}
+
+		Transform poklopac = NadjiDete(lakHolder, "poklopac");
+		poklopac.GetComponent<MeshFilter>().mesh = Parser.getMeshPoklopca(int.Parse(lakItem.meshPoklopac));
+		if(materialPoklopac != null)
+		{
+			poklopac.GetComponent<Renderer>().material = materialPoklopac;
+		}
+	}
+
+	Transform NadjiDete(Transform roditelj, string ime)
+	{
+		foreach(Transform child in roditelj)
+		{
+			if(child.name == ime)
+			{
+				return child;
+			}
+			Transform t = NadjiDete(child, ime);
+			if(t != null)
+			{
+				return t;
+			}
+		}
+		return null;
+	}
+
+	// Patern sa police na trenutni nokat
+	public void SetPatern(string polica)
+	{
+		PaternItem paternItem = GameObject.Find(polica).GetComponent<Patern>().dataItem;
+		Texture2D tekstura = (Texture2D)Resources.Load("Texture/" + paternItem.materialTextura);
+		farbanje.SetPatern(tekstura, paternItem.texOffsetX, paternItem.texOffsetY, paternItem.mainColor);
+	}
+}

@@ -1,0 +1,148 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+// Cirkoni i nalepnice na noktima: dodavanje na trenutni nokat i brisanje
+public class StikerManager : MonoBehaviour
+{
+	public static Transform currentNail;	// Nokat na kome se radi (postavlja ga Parser.getCameraVector)
+
+	const int stikerLayer = 13;	// Sloj cirkona i nalepnica na noktima (bira ih Stikerovanje)
+
+	Stikerovanje stikerovanje;
+
+	void Awake()
+	{
+		stikerovanje = GetComponent<Stikerovanje>();
+	}
+
+	void Start()
+	{
+		currentNail = Parser.getSakaObject(Parser.lastPrstPresed).transform;
+	}
+
+	public void AddCirkon(CirkonItem data)
+	{
+		if(currentNail == null || data == null)
+		{
+			return;
+		}
+		Cirkon cirkon = NapraviCirkon(currentNail);
+		cirkon.SetCirkon(data.GetCopy());
+		PostaviNaNokat(cirkon.transform);
+		stikerovanje.SelectStiker(cirkon.transform);
+	}
+
+	public void AddSticker(StikerItem data)
+	{
+		if(currentNail == null || data == null)
+		{
+			return;
+		}
+		Stiker stiker = NapraviStiker(currentNail);
+		stiker.SetStiker(data.GetCopy());
+		PostaviNaNokat(stiker.transform);
+		stikerovanje.SelectStiker(stiker.transform);
+	}
+
+	// Da li ima cirkona ili nalepnica na bilo kom noktu
+	public bool HaveCirkonStiker()
+	{
+		for(int i = 1; i <= 5; i++)
+		{
+			foreach(Transform child in Parser.getSakaObject(i).transform)
+			{
+				if(child.GetComponent<Cirkon>() != null || child.GetComponent<Stiker>() != null)
+				{
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+
+	// Brise cirkone i nalepnice sa trenutnog nokta
+	public void Clear()
+	{
+		if(currentNail != null)
+		{
+			ClearNokat(currentNail);
+		}
+	}
+
+	// Brise cirkone i nalepnice sa svih noktiju
+	public void ClearAll()
+	{
+		for(int i = 1; i <= 5; i++)
+		{
+			ClearNokat(Parser.getSakaObject(i).transform);
+		}
+	}
+
+	public void ClearNokat(Transform nokat)
+	{
+		List<GameObject> zaBrisanje = new List<GameObject>();
+		foreach(Transform child in nokat)
+		{
+			if(child.GetComponent<Cirkon>() != null || child.GetComponent<Stiker>() != null)
+			{
+				zaBrisanje.Add(child.gameObject);
+			}
+		}
+		foreach(GameObject go in zaBrisanje)
+		{
+			go.transform.parent = null;
+			Destroy(go);
+		}
+		if(zaBrisanje.Count > 0)
+		{
+			stikerovanje.SelectStiker(null);
+		}
+	}
+
+	// Novi cirkon ispod nokta (od oblika "RhinestonesInstanca/Rhinestone")
+	public Cirkon NapraviCirkon(Transform nokat)
+	{
+		GameObject go = (GameObject)Instantiate(GameObject.Find("RhinestonesInstanca").transform.FindChild("Rhinestone").gameObject);
+		go.name = "Cirkon";
+		PripremiZaNokat(go, nokat);
+		Cirkon cirkon = go.GetComponent<Cirkon>();
+		if(cirkon == null)
+		{
+			cirkon = go.AddComponent<Cirkon>();
+		}
+		return cirkon;
+	}
+
+	// Nova nalepnica ispod nokta (od "StikerInstanca")
+	public Stiker NapraviStiker(Transform nokat)
+	{
+		GameObject go = (GameObject)Instantiate(GameObject.Find("StikerInstanca"));
+		go.name = "Stiker";
+		PripremiZaNokat(go, nokat);
+		Stiker stiker = go.GetComponent<Stiker>();
+		if(stiker == null)
+		{
+			stiker = go.AddComponent<Stiker>();
+		}
+		return stiker;
+	}
+
+	void PripremiZaNokat(GameObject go, Transform nokat)
+	{
+		go.transform.parent = nokat;
+		go.layer = stikerLayer;
+		if(go.GetComponent<Collider>() == null)
+		{
+			go.AddComponent<BoxCollider>();
+		}
+	}
+
+	// Na sredinu trenutnog oblika nokta
+	void PostaviNaNokat(Transform t)
+	{
+		Transform oblik = currentNail.GetChild(0).FindChild(SakaBase.sakaItem.noktiShape);
+		t.position = oblik != null ? oblik.position : currentNail.position;
+		t.localEulerAngles = Vector3.zero;
+		t.localScale = Vector3.one;
+	}
+}

@@ -2,20 +2,23 @@ using UnityEngine;
 
 // "Meni scena" (build index 1): pravi samo ono sto skripte menija traze (sve na sloju 0 = UI, raycast maska 1 << 0).
 //	Interfejs kamera  - Camera, InterfejsMain, Animation ("Meni ide ka load interfejs"); LoadItem/LoadKarticeManager je traze
-//	Main Camera       - Camera.main, Animation "Meni ide ka load" (localPosition.x 0 -> 20: album u kadru; Escape to cita)
-//	MENI prvi         - AnimMeniInterfejs, "Meni izlazi" (StartEvent, "Dugme Load" SpriteRenderer ugasen -> upaljen),
-//	                    "Settings izlazi" (StartEventSettings); dugmad sa "New Text" (LanguageManager), RemoveAds/Restore
-//	                    (InterfejsMain ih gasi), Privacy Policy (PrivacyPolicyHelper)
+//	Main Camera       - Camera.main, Animation "Meni ide ka load" (localPosition.x 0 -> 20: album u kadru; Escape to cita),
+//	                    EnableCameraDepthInForward
+//	MENI prvi         - AnimMeniInterfejs, "Meni izlazi" (StartEvent, "Dugme Load" SpriteRenderer ugasen -> upaljen; skala
+//	                    New/Load/Rate 0 -> 1), "Settings izlazi" (StartEventSettings; skala Sound/zastava/Privacy 0 -> 1);
+//	                    dugmad sa "New Text" (LanguageManager), RemoveAds/Restore (InterfejsMain ih gasi), Privacy Policy
+//	                    (PrivacyPolicyHelper, otvara policyURL na tap)
 //	Izabrana zastava, Izabrana zastava1..20 - SpriteRenderer (sprite zastave; 1..19 = LanguageManager.dicDugmeJezik),
 //	                    "Zastava izlazi" pali SpriteRenderer (InterfejsMain.LanguageInterface ide do 20)
 //	BackToMain        - "Back to menu" (skala 0 -> 1: dugme se pojavi), "New Text"
 //	Load Album        - LoadKarticeManager (kamera), LOAD_red_0..3 (LoadKartica, "Load scroll" pomera red po y),
-//	                    KARTICA LOAD 0/1 (LoadItem, BoxCollider, "Selektovana slika load", "slika load delete" gasi "Load?"
+//	                    KARTICA LOAD 0/1 (LoadItem, BoxCollider, "slika load delete" gasi "Load?"
 //	                    i pali "Delete?"), ThumbLoad, New Text, Delete, Textura Dugmici_18/{Load?, Delete?, Textura Dugmici_11, _12}
 //	Loading paket     - LOADING (Animator "flag"), Loading odvojen (AnimLoadingCircle, "Loading vrti dolazi" Start/EndEvent)
 //	intro paket       - LOADING (AnimLoadingIntro, "Intro privanex" EndEvent na kraju), LOADING/Loading_1 (SpriteRenderer)
 //	Holder lakova meni - Animation (AnimLoadingIntro je pusta)
-//	IN App Holder desni - DailyRewards, "In app desni" (EndEvent na kraju), day1 (Animation "Day<n> dugme")
+//	IN App Holder desni - DailyRewards, "In app desni" (skala 0 -> 1, EndEvent na kraju), "in app desni odlazi" (1 -> 0),
+//	                    day1 (Animation "Day<n> dugme")
 //	Popup  Log in     - "New Text" (LanguageManager)
 //	LanguageManager, PopupAlert (AlertMessage, "New Text", AlertClose), Aplikacija - DontDestroyOnLoad sa proverom duplikata;
 //	                    prvi put trebaju u meniju (PopupAlert.Start trazi LanguageManager)
@@ -172,7 +175,7 @@ public static class MeniScena {
 		Dugme("Textura Dugmici_11", komande.transform);
 		Dugme("Textura Dugmici_12", komande.transform);
 
-		Dodaj(kartica, Klip(), "Selektovana slika load");
+		// "Selektovana slika load": bez krivih i dogadjaja (nepoznat klip je prazan klip od 1 s)
 		AnimationClip klip = Klip();
 		Ukljuci(klip, "Textura Dugmici_18/Load?", typeof(MeshRenderer), true, false);
 		Ukljuci(klip, "Textura Dugmici_18/Delete?", typeof(MeshRenderer), false, true);

@@ -320,7 +320,7 @@ namespace UnityEngine
 					target.localScale = WithComponent(target.localScale, property[11], value);
 				else if (property == "m_Enabled")
 				{
-					Component c = target.GetComponent(b.type);
+					Component c = target.gameObject.GetComponent(b.type);
 					bool on = value > 0.5f;
 					if (c is Renderer)
 						((Renderer)c).enabled = on;

@@ -37,21 +37,6 @@ namespace UnityEngine
 			return gameObjectValue.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return gameObjectValue.GetComponent(type);
-		}
-
-		public void SendMessage(string methodName)
-		{
-			gameObjectValue.SendMessage(methodName);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			gameObjectValue.SendMessage(methodName, value);
-		}
-
 		// The copy Instantiate gives an engine component (a script is copied field by field by the host).
 		internal virtual Component CloneComponent()
 		{

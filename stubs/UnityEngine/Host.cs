@@ -11,7 +11,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public static class Host
+	public static partial class Host
 	{
 		const int SettleFrames = 10;
 		internal const float FrameTime = 1f / 30f;
@@ -193,6 +193,10 @@ namespace UnityEngine
 			catch (FormatException)
 			{
 				Console.WriteLine("bad number in: " + line);
+			}
+			catch (Exception e)
+			{
+				LogException(e);
 			}
 			return true;
 		}

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class FarbanjeScena
 {
-	const int UI = 0, NokatMaska = 8, NokatMaskaDisabled = 9, Kategorije = 11, Prsti = 12, Saka = 15, Prstenje = 16;
+	const int UI = 0, NokatMaskaDisabled = 9, Kategorije = 11, Prsti = 12, Saka = 15, Prstenje = 16;
 	const float D = 0.5f;
 
 	static readonly string[] oblici = { "New1", "New2", "New3", "New4", "New5", "New6", "New7", "New8", "New9", "New10", "New11" };
@@ -34,8 +34,7 @@ public static class FarbanjeScena
 		thumbKamera.AddComponent<Camera>();
 		Napravi("Fake loading", thumbKamera.transform).SetActive(false);
 
-		GameObject svetlo = Napravi("Directional light", null);
-		Animacija(svetlo);
+		Animacija(Napravi("Directional light", null));
 		Rend(Napravi("WorldSphere", null, 0f, 0f, 40f));
 
 		Mreze();
@@ -52,7 +51,7 @@ public static class FarbanjeScena
 		farbanje.maskaScroll = maskaScroll;
 		farbanje.teksturaFarbe = Tekstura("Tekstura farbe", 512, 512, new Color32(0, 0, 0, 0));
 		farbanje.teksturaFarbeMaskaSljokice = Tekstura("Maska sljokice", 256, 256, new Color32(0, 0, 0, 0));
-		farbanje.teksturaCetkice = Tekstura("Cetkice tackice", 1024, 1024, new Color32(128, 128, 128, 255));
+		farbanje.teksturaCetkice = (Texture2D)Resources.Load("Texture/Tackice");
 		farbanje.parametarskaCetkica = true;
 		farbanje.poludimenzija = 20;
 		farbanje.intenzitetAlfe = 255;
@@ -211,7 +210,7 @@ public static class FarbanjeScena
 			Dugme(ime, stikerKomande.transform, false);
 		GameObject jewelKomande = Napravi("JewelEditComandHolder", null, 500f, 500f, 0f);
 		Dugme("JewelRemove", jewelKomande.transform, false);
-		GameObject biraPrst = Napravi("HolderJewelComand", interfejsKamera.transform, -563.341f, 0.9492151f, 0f);
+		GameObject biraPrst = Napravi("HolderJewelComand", null, -563.341f, 0.9492151f, 0f);
 		for (int i = 0; i < 4; i++)
 		{
 			GameObject dugme = Dugme("Dugme da bira prst_" + i, biraPrst.transform);
@@ -219,7 +218,7 @@ public static class FarbanjeScena
 			dugme.AddComponent<AnimPrstenComand>();
 		}
 
-		GameObject textEditor = Dugme("TextEditor", interfejsKamera.transform, false);
+		GameObject textEditor = Dugme("TextEditor", null, false);
 		textEditor.transform.localPosition = new Vector3(-161.1551f, 33.38693f, 5.699476f);
 		Tekst(textEditor.transform);
 		GameObject photoShare = Dugme("PHOTO MODE SHARE", null, false);
@@ -231,7 +230,7 @@ public static class FarbanjeScena
 		GameObject blic = Napravi("Blic", null);
 		blic.AddComponent<Animator>();
 		blic.AddComponent<Blic>();
-		Dugme("Fortumo", null);
+		Napravi("Fortumo", null);
 
 		GameObject photoMeni = Napravi("Photo meni", null, -161f, 0f, 10f);
 		Animacija(photoMeni, "Izlazi photo dugme", Klip("StartEvent", "EndEvent"));

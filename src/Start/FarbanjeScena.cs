@@ -38,8 +38,6 @@ public static class FarbanjeScena
 		Rend(Napravi("WorldSphere", null, 0f, 0f, 40f));
 
 		Mreze();
-		List<Collider> prsti = Saka_(kamera);
-		animacijaSake.fingers = prsti.ToArray();
 
 		GameObject maskaScroll = Napravi("MaskaScroll", null, -161f, 0f, 5f);
 		Rend(maskaScroll).material.color = new Color(0f, 0f, 0f, 0f);
@@ -63,6 +61,9 @@ public static class FarbanjeScena
 		jewelovanje.kamera = kamera;
 		jewelovanje.maskaScroll = maskaScroll;
 
+		// Farbanje pravi slike noktiju u svom Start-u: pre SakaBase.Start, koji u njih ucitava dizajn
+		List<Collider> prsti = Saka_(kamera);
+		animacijaSake.fingers = prsti.ToArray();
 		Sablone();
 
 		GameObject levo = Napravi("Interfejs LEFT", null, -168f, 0f, 10f);

@@ -76,17 +76,6 @@ public class FarbanjeManager : MonoBehaviour
 		farbanje.lakType = type;
 
 		Parser.SetListPaternColor(color);
-		ObojiPolicuPaterna("Polica za kupovinu nova_5", color);
-		ObojiPolicuPaterna("drugaPolica za kupovinu nova_5", color);
-	}
-
-	void ObojiPolicuPaterna(string polica, Color color)
-	{
-		GameObject go = GameObject.Find(polica);
-		if(go != null && go.GetComponent<Patern>() != null && go.GetComponent<Patern>().dataItem != null)
-		{
-			go.GetComponent<Patern>().SetColor(color);
-		}
 	}
 
 	// Bocica na "Lak holder": mesh laka, stakla i poklopca i njihovi materijali (staklo moze biti bez materijala)

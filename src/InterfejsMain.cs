@@ -94,6 +94,7 @@ public class InterfejsMain : MonoBehaviour {
 		DateTime lastReward = PlayerPrefs.HasKey("DailyRewardsDate") ? DateTime.Parse(PlayerPrefs.GetString("DailyRewardsDate"), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind) : DateTime.MinValue;
 		if(lastReward.Date < DateTime.Now.Date) {
 			GameObject.Find("IN App Holder desni").GetComponent<DailyRewards>().ShowDailyRewards(lastReward.Date.AddDays(1));
+			PlayerPrefs.SetString("DailyRewardsDate", DateTime.Now.ToString("o"));
 		}
 	}
 	

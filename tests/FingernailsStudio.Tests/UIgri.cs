@@ -14,6 +14,13 @@ public static class UIgri
 		System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", podaci);
 		System.Environment.SetEnvironmentVariable("GALLERY_PATH", Directory.CreateTempSubdirectory("nails-gallery").FullName + "/");
 		Host.Reset();
+		// the game's statics as a fresh app start has them
+		Parser.ClearAll();
+		Parser.saveItemPressed = null;
+		ModeManager.mode = "LAKOVI";
+		Farbanje.isInFarbanjeMode = true;
+		Interfejs.copyActiveState = -1;
+		ShopKarticeManager.pressedShopItem = null;
 		Program.Start();
 		return podaci;
 	}

@@ -53,7 +53,6 @@ public class DailyRewards : MonoBehaviour {
 		Debug.Log ("GetDailyRewards "+arrWinCoins[level-1]);
 
 		MyPlayer.AddMoney (arrWinCoins[level-1]);
-		PlayerPrefs.SetString ("DailyRewardsDate", DateTime.Now.ToString ("o"));
 
 		GetComponent<Animation> ().PlayFromStart ("in app desni odlazi");
 	}

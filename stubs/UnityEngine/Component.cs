@@ -244,12 +244,6 @@ namespace UnityEngine
 			set { localScaleValue = value; }
 		}
 
-		public Quaternion localRotation
-		{
-			get { return localRotationValue; }
-			set { localRotationValue = Normalized(value); }
-		}
-
 		public Quaternion rotation
 		{
 			get { return parentValue == null ? localRotationValue : Multiply(parentValue.rotation, localRotationValue); }

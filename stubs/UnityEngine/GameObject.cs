@@ -133,22 +133,25 @@ namespace UnityEngine
 			bool fromRoot = name.StartsWith("/");
 			string[] path = name.Trim('/').Split('/');
 			foreach (GameObject go in Host.LiveObjects())
-			{
-				if (go.name != path[path.Length - 1] || !go.activeInHierarchy)
-					continue;
-				Transform t = go.transform;
-				bool match = true;
-				for (int i = path.Length - 2; i >= 0 && match; i--)
-				{
-					t = t.parentValue;
-					match = t != null && t.name == path[i];
-				}
-				if (match && fromRoot && t.parentValue != null)
-					match = false;
-				if (match)
+				if (go.activeInHierarchy && PathMatches(go, path, fromRoot))
 					return go;
-			}
 			return null;
+		}
+
+		// The object is named by the last part of the path and its parents by the parts before (fromRoot:
+		// the first part names a root).
+		internal static bool PathMatches(GameObject go, string[] path, bool fromRoot)
+		{
+			if (go.name != path[path.Length - 1])
+				return false;
+			Transform t = go.transform;
+			for (int i = path.Length - 2; i >= 0; i--)
+			{
+				t = t.parentValue;
+				if (t == null || t.name != path[i])
+					return false;
+			}
+			return !fromRoot || t.parentValue == null;
 		}
 	}
 }

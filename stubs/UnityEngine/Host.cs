@@ -248,44 +248,45 @@ namespace UnityEngine
 
 		public static void Click(string name)
 		{
-			GameObject go = GameObject.Find(name);
-			if (go == null)
-			{
-				Console.WriteLine("click: no active object " + name);
+			if (!PointerDown("click", name, 0.5f, 0.5f))
 				return;
-			}
-			pointerObject = go;
-			pointerUV = new Vector2(0.5f, 0.5f);
-			mouseDown = mouseHeld = true;
-			Frame();
-			mouseDown = false;
-			mouseHeld = false;
-			mouseUp = true;
-			Frame();
-			mouseUp = false;
-			Step(SettleFrames);
+			PointerUp();
 		}
 
 		public static void Drag(string name, float u1, float v1, float u2, float v2)
 		{
-			GameObject go = GameObject.Find(name);
-			if (go == null)
-			{
-				Console.WriteLine("drag: no active object " + name);
+			if (!PointerDown("drag", name, u1, v1))
 				return;
-			}
 			const int steps = 10;
-			pointerObject = go;
-			pointerUV = new Vector2(u1, v1);
-			mouseDown = mouseHeld = true;
-			Frame();
-			mouseDown = false;
 			for (int i = 1; i <= steps; i++)
 			{
 				float t = (float)i / steps;
 				pointerUV = new Vector2(u1 + (u2 - u1) * t, v1 + (v2 - v1) * t);
 				Frame();
 			}
+			PointerUp();
+		}
+
+		// Presses the pointer on the active object of that name at (u, v), one frame; false if there is none.
+		static bool PointerDown(string command, string name, float u, float v)
+		{
+			GameObject go = GameObject.Find(name);
+			if (go == null)
+			{
+				Console.WriteLine(command + ": no active object " + name);
+				return false;
+			}
+			pointerObject = go;
+			pointerUV = new Vector2(u, v);
+			mouseDown = mouseHeld = true;
+			Frame();
+			mouseDown = false;
+			return true;
+		}
+
+		// Releases the pointer (one frame), then lets the game settle.
+		static void PointerUp()
+		{
 			mouseHeld = false;
 			mouseUp = true;
 			Frame();
@@ -409,19 +410,8 @@ namespace UnityEngine
 				return active;
 			string[] path = name.Trim('/').Split('/');
 			foreach (GameObject go in LiveObjects())
-			{
-				if (go.name != path[path.Length - 1])
-					continue;
-				Transform t = go.transform;
-				bool match = true;
-				for (int i = path.Length - 2; i >= 0 && match; i--)
-				{
-					t = t.parentValue;
-					match = t != null && t.name == path[i];
-				}
-				if (match)
+				if (GameObject.PathMatches(go, path, false))
 					return go;
-			}
 			return null;
 		}
 
@@ -447,11 +437,6 @@ namespace UnityEngine
 				if (scenes[i].Key == name)
 					return i;
 			return -1;
-		}
-
-		internal static string SceneName(int index)
-		{
-			return index >= 0 && index < scenes.Count ? scenes[index].Key : null;
 		}
 
 		internal static void RequestLoad(int index)

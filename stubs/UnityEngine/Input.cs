@@ -46,7 +46,6 @@ namespace UnityEngine
 	public partial struct RaycastHit
 	{
 		internal Collider m_Collider;
-		internal Vector3 m_Point;
 		internal Vector2 m_UV;
 
 		public Collider collider
@@ -57,11 +56,6 @@ namespace UnityEngine
 		public Transform transform
 		{
 			get { return m_Collider == null ? null : m_Collider.transform; }
-		}
-
-		public Vector3 point
-		{
-			get { return m_Point; }
 		}
 
 		public Vector2 textureCoord
@@ -83,8 +77,6 @@ namespace UnityEngine
 			if (collider == null)
 				return false;
 			hitInfo.m_Collider = collider;
-			Vector3 p = collider.transform.position;
-			hitInfo.m_Point = new Vector3(ray.origin.x, ray.origin.y, p.z);
 			hitInfo.m_UV = Host.pointerUV;
 			return true;
 		}

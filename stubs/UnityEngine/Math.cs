@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: the value types of UnityEngine's math (Vector2, Vector3, Quaternion,
 // Color, Color32, Mathf, Random, Rect, Ray, Ray2D, Bounds, Keyframe, AnimationCurve, Space), with
-// Unity's names, signatures and semantics (approximate ==, ToString formats, Euler order Z-X-Y,
-// hermite curve evaluation, Random.Range(int) exclusive of max).
+// Unity's names, signatures and semantics (ToString formats, Euler order Z-X-Y, hermite curve
+// evaluation, Random.Range(int) exclusive of max).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,8 +10,7 @@ namespace UnityEngine
 {
 	public enum Space
 	{
-		World = 0,
-		Self = 1
+		World = 0
 	}
 
 	public partial struct Vector2 : IEquatable<Vector2>
@@ -26,37 +25,10 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public float this[int index]
-		{
-			get
-			{
-				switch (index)
-				{
-					case 0: return x;
-					case 1: return y;
-					default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
-				}
-			}
-			set
-			{
-				switch (index)
-				{
-					case 0: x = value; break;
-					case 1: y = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
-				}
-			}
-		}
-
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
-		public static Vector2 up { get { return new Vector2(0f, 1f); } }
-		public static Vector2 down { get { return new Vector2(0f, -1f); } }
-		public static Vector2 left { get { return new Vector2(-1f, 0f); } }
-		public static Vector2 right { get { return new Vector2(1f, 0f); } }
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-		public float sqrMagnitude { get { return x * x + y * y; } }
 
 		public Vector2 normalized
 		{
@@ -77,14 +49,7 @@ namespace UnityEngine
 				this = zero;
 		}
 
-		public void Set(float newX, float newY)
-		{
-			x = newX;
-			y = newY;
-		}
-
 		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
-		public static float Dot(Vector2 lhs, Vector2 rhs) { return lhs.x * rhs.x + lhs.y * rhs.y; }
 
 		public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
 		{
@@ -92,42 +57,10 @@ namespace UnityEngine
 			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
 		}
 
-		public static Vector2 LerpUnclamped(Vector2 a, Vector2 b, float t)
-		{
-			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-		}
-
-		public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-		{
-			Vector2 d = target - current;
-			float m = d.magnitude;
-			if (m <= maxDistanceDelta || m == 0f)
-				return target;
-			return current + d / m * maxDistanceDelta;
-		}
-
-		public static Vector2 Scale(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
-		public static Vector2 Min(Vector2 a, Vector2 b) { return new Vector2(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y)); }
-		public static Vector2 Max(Vector2 a, Vector2 b) { return new Vector2(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y)); }
-
-		public static float Angle(Vector2 from, Vector2 to)
-		{
-			float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (d < 1E-15f)
-				return 0f;
-			return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
-		}
-
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator *(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
-		public static Vector2 operator /(Vector2 a, Vector2 b) { return new Vector2(a.x / b.x, a.y / b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-		public static bool operator ==(Vector2 lhs, Vector2 rhs) { return (lhs - rhs).sqrMagnitude < kEpsilon * kEpsilon; }
-		public static bool operator !=(Vector2 lhs, Vector2 rhs) { return !(lhs == rhs); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 
@@ -157,52 +90,15 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public Vector3(float x, float y)
-		{
-			this.x = x;
-			this.y = y;
-			z = 0f;
-		}
-
-		public float this[int index]
-		{
-			get
-			{
-				switch (index)
-				{
-					case 0: return x;
-					case 1: return y;
-					case 2: return z;
-					default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
-				}
-			}
-			set
-			{
-				switch (index)
-				{
-					case 0: x = value; break;
-					case 1: y = value; break;
-					case 2: z = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
-				}
-			}
-		}
-
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
-		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
-		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 
 		public Vector3 normalized { get { return Normalize(this); } }
-
-		public void Normalize() { this = Normalize(this); }
 
 		public static Vector3 Normalize(Vector3 value)
 		{
@@ -212,17 +108,7 @@ namespace UnityEngine
 			return zero;
 		}
 
-		public void Set(float newX, float newY, float newZ)
-		{
-			x = newX;
-			y = newY;
-			z = newZ;
-		}
-
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Magnitude(Vector3 v) { return v.magnitude; }
-		public static float SqrMagnitude(Vector3 v) { return v.sqrMagnitude; }
-		public static float Dot(Vector3 lhs, Vector3 rhs) { return lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z; }
 
 		public static Vector3 Cross(Vector3 lhs, Vector3 rhs)
 		{
@@ -235,63 +121,10 @@ namespace UnityEngine
 			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 		}
 
-		public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t)
-		{
-			return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-		}
-
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			if (m <= maxDistanceDelta || m == 0f)
-				return target;
-			return current + d / m * maxDistanceDelta;
-		}
-
-		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-
-		public void Scale(Vector3 scale)
-		{
-			x *= scale.x;
-			y *= scale.y;
-			z *= scale.z;
-		}
-
-		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Min(a.z, b.z)); }
-		public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y), Mathf.Max(a.z, b.z)); }
-
-		public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-		{
-			if (vector.sqrMagnitude > maxLength * maxLength)
-				return vector.normalized * maxLength;
-			return vector;
-		}
-
-		public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-		{
-			float sqr = Dot(onNormal, onNormal);
-			if (sqr < Mathf.Epsilon)
-				return zero;
-			return onNormal * Dot(vector, onNormal) / sqr;
-		}
-
-		public static float Angle(Vector3 from, Vector3 to)
-		{
-			float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (d < 1E-15f)
-				return 0f;
-			return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
-		}
-
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-		public static bool operator ==(Vector3 lhs, Vector3 rhs) { return (lhs - rhs).sqrMagnitude < kEpsilon * kEpsilon; }
-		public static bool operator !=(Vector3 lhs, Vector3 rhs) { return !(lhs == rhs); }
 
 		public override bool Equals(object other) { return other is Vector3 && Equals((Vector3)other); }
 		public bool Equals(Vector3 other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z); }
@@ -308,7 +141,6 @@ namespace UnityEngine
 
 	public partial struct Quaternion : IEquatable<Quaternion>
 	{
-		public const float kEpsilon = 1E-06f;
 		public float x;
 		public float y;
 		public float z;
@@ -336,59 +168,6 @@ namespace UnityEngine
 				(float)(sy * cx * cz - cy * sx * sz),
 				(float)(cy * cx * sz - sy * sx * cz),
 				(float)(cy * cx * cz + sy * sx * sz));
-		}
-
-		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
-
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				// Inverse of Euler (q = qy * qx * qz): read from the rotation matrix.
-				double xx = x * x, yy = y * y, zz = z * z;
-				double m12 = 2.0 * (y * z - w * x);   // row 1, column 2 = -sin(ex)
-				double sinX = -m12;
-				double ex, ey, ez;
-				if (sinX > 0.9999995)
-				{
-					ex = Math.PI / 2;
-					ey = Math.Atan2(2.0 * (x * y - w * z), 1.0 - 2.0 * (yy + zz));
-					ez = 0.0;
-				}
-				else if (sinX < -0.9999995)
-				{
-					ex = -Math.PI / 2;
-					ey = Math.Atan2(-2.0 * (x * y - w * z), 1.0 - 2.0 * (yy + zz));
-					ez = 0.0;
-				}
-				else
-				{
-					ex = Math.Asin(sinX);
-					ey = Math.Atan2(2.0 * (x * z + w * y), 1.0 - 2.0 * (xx + yy));
-					ez = Math.Atan2(2.0 * (x * y + w * z), 1.0 - 2.0 * (xx + zz));
-				}
-				return new Vector3(NormalizeAngle((float)(ex * Mathf.Rad2Deg)), NormalizeAngle((float)(ey * Mathf.Rad2Deg)),
-					NormalizeAngle((float)(ez * Mathf.Rad2Deg)));
-			}
-			set { this = Euler(value); }
-		}
-
-		static float NormalizeAngle(float a)
-		{
-			a = a % 360f + 0f;
-			if (a < 0f)
-				a += 360f;
-			if (a >= 360f - 1E-4f)
-				a = 0f;
-			return a;
-		}
-
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
-		{
-			Vector3 n = axis.normalized;
-			double h = angle * Mathf.Deg2Rad * 0.5;
-			float s = (float)Math.Sin(h);
-			return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(h));
 		}
 
 		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
@@ -439,23 +218,7 @@ namespace UnityEngine
 			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
 
-		public Quaternion normalized { get { return Normalize(this); } }
-
 		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-
-		public static Quaternion Inverse(Quaternion rotation)
-		{
-			float d = Dot(rotation, rotation);
-			if (d < Mathf.Epsilon)
-				return rotation;
-			return new Quaternion(-rotation.x / d, -rotation.y / d, -rotation.z / d, rotation.w / d);
-		}
-
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-			return dot > 1f - kEpsilon ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
-		}
 
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
 
@@ -476,46 +239,12 @@ namespace UnityEngine
 			return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
 		}
 
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return LerpUnclamped(a, b, Mathf.Clamp01(t)); }
-
 		public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
 		{
 			if (Dot(a, b) < 0f)
 				b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
 			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
 		}
-
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-		{
-			float angle = Angle(from, to);
-			if (angle == 0f)
-				return to;
-			return SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
-		}
-
-		public static Quaternion operator *(Quaternion lhs, Quaternion rhs)
-		{
-			return new Quaternion(
-				lhs.w * rhs.x + lhs.x * rhs.w + lhs.y * rhs.z - lhs.z * rhs.y,
-				lhs.w * rhs.y + lhs.y * rhs.w + lhs.z * rhs.x - lhs.x * rhs.z,
-				lhs.w * rhs.z + lhs.z * rhs.w + lhs.x * rhs.y - lhs.y * rhs.x,
-				lhs.w * rhs.w - lhs.x * rhs.x - lhs.y * rhs.y - lhs.z * rhs.z);
-		}
-
-		public static Vector3 operator *(Quaternion rotation, Vector3 point)
-		{
-			float x2 = rotation.x * 2f, y2 = rotation.y * 2f, z2 = rotation.z * 2f;
-			float xx = rotation.x * x2, yy = rotation.y * y2, zz = rotation.z * z2;
-			float xy = rotation.x * y2, xz = rotation.x * z2, yz = rotation.y * z2;
-			float wx = rotation.w * x2, wy = rotation.w * y2, wz = rotation.w * z2;
-			return new Vector3(
-				(1f - (yy + zz)) * point.x + (xy - wz) * point.y + (xz + wy) * point.z,
-				(xy + wz) * point.x + (1f - (xx + zz)) * point.y + (yz - wx) * point.z,
-				(xz - wy) * point.x + (yz + wx) * point.y + (1f - (xx + yy)) * point.z);
-		}
-
-		public static bool operator ==(Quaternion lhs, Quaternion rhs) { return Dot(lhs, rhs) > 1f - kEpsilon; }
-		public static bool operator !=(Quaternion lhs, Quaternion rhs) { return !(lhs == rhs); }
 
 		public override bool Equals(object other) { return other is Quaternion && Equals((Quaternion)other); }
 		public bool Equals(Quaternion other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }
@@ -551,72 +280,14 @@ namespace UnityEngine
 			a = 1f;
 		}
 
-		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-		public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
-		public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
-		public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-
-		public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
-		public float maxColorComponent { get { return Math.Max(Math.Max(r, g), b); } }
-
-		public float this[int index]
-		{
-			get
-			{
-				switch (index)
-				{
-					case 0: return r;
-					case 1: return g;
-					case 2: return b;
-					case 3: return a;
-					default: throw new IndexOutOfRangeException("Invalid Color index(" + index + ")!");
-				}
-			}
-			set
-			{
-				switch (index)
-				{
-					case 0: r = value; break;
-					case 1: g = value; break;
-					case 2: b = value; break;
-					case 3: a = value; break;
-					default: throw new IndexOutOfRangeException("Invalid Color index(" + index + ")!");
-				}
-			}
-		}
-
-		public static Color Lerp(Color a, Color b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return LerpUnclamped(a, b, t);
-		}
 
 		public static Color LerpUnclamped(Color a, Color b, float t)
 		{
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 		}
-
-		public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
-		public static Color operator -(Color a, Color b) { return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a); }
-		public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
-		public static Color operator *(Color a, float b) { return new Color(a.r * b, a.g * b, a.b * b, a.a * b); }
-		public static Color operator *(float b, Color a) { return new Color(a.r * b, a.g * b, a.b * b, a.a * b); }
-		public static Color operator /(Color a, float b) { return new Color(a.r / b, a.g / b, a.b / b, a.a / b); }
-
-		public static bool operator ==(Color lhs, Color rhs)
-		{
-			float dr = lhs.r - rhs.r, dg = lhs.g - rhs.g, db = lhs.b - rhs.b, da = lhs.a - rhs.a;
-			return dr * dr + dg * dg + db * db + da * da < 9.99999944E-11f;
-		}
-
-		public static bool operator !=(Color lhs, Color rhs) { return !(lhs == rhs); }
 
 		public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
 
@@ -658,17 +329,6 @@ namespace UnityEngine
 			return (byte)Math.Round(Mathf.Clamp01(f) * 255f, MidpointRounding.ToEven);
 		}
 
-		public static Color32 Lerp(Color32 a, Color32 b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return LerpUnclamped(a, b, t);
-		}
-
-		public static Color32 LerpUnclamped(Color32 a, Color32 b, float t)
-		{
-			return new Color32((byte)(a.r + (b.r - a.r) * t), (byte)(a.g + (b.g - a.g) * t), (byte)(a.b + (b.b - a.b) * t), (byte)(a.a + (b.a - a.a) * t));
-		}
-
 		public bool Equals(Color32 other) { return r == other.r && g == other.g && b == other.b && a == other.a; }
 		public override bool Equals(object other) { return other is Color32 && Equals((Color32)other); }
 		public override int GetHashCode() { return r | (g << 8) | (b << 16) | (a << 24); }
@@ -678,85 +338,16 @@ namespace UnityEngine
 
 	public static partial class Mathf
 	{
-		public const float PI = (float)Math.PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = (float)(Math.PI / 180.0);
-		public const float Rad2Deg = (float)(180.0 / Math.PI);
 		public static readonly float Epsilon = float.Epsilon;
 
-		public static float Sin(float f) { return (float)Math.Sin(f); }
-		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Tan(float f) { return (float)Math.Tan(f); }
-		public static float Asin(float f) { return (float)Math.Asin(f); }
-		public static float Acos(float f) { return (float)Math.Acos(f); }
-		public static float Atan(float f) { return (float)Math.Atan(f); }
-		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int value) { return Math.Abs(value); }
-		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
 
-		public static float Min(params float[] values)
-		{
-			if (values.Length == 0)
-				return 0f;
-			float m = values[0];
-			for (int i = 1; i < values.Length; i++)
-				if (values[i] < m)
-					m = values[i];
-			return m;
-		}
-
-		public static int Min(params int[] values)
-		{
-			if (values.Length == 0)
-				return 0;
-			int m = values[0];
-			for (int i = 1; i < values.Length; i++)
-				if (values[i] < m)
-					m = values[i];
-			return m;
-		}
-
-		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
 
-		public static float Max(params float[] values)
-		{
-			if (values.Length == 0)
-				return 0f;
-			float m = values[0];
-			for (int i = 1; i < values.Length; i++)
-				if (values[i] > m)
-					m = values[i];
-			return m;
-		}
-
-		public static int Max(params int[] values)
-		{
-			if (values.Length == 0)
-				return 0;
-			int m = values[0];
-			for (int i = 1; i < values.Length; i++)
-				if (values[i] > m)
-					m = values[i];
-			return m;
-		}
-
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-		public static float Exp(float power) { return (float)Math.Exp(power); }
-		public static float Log(float f, float p) { return (float)Math.Log(f, p); }
-		public static float Log(float f) { return (float)Math.Log(f); }
-		public static float Log10(float f) { return (float)Math.Log10(f); }
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
-		public static float Round(float f) { return (float)Math.Round(f); }
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f); }
-		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 
 		public static float Clamp(float value, float min, float max)
 		{
@@ -785,40 +376,6 @@ namespace UnityEngine
 			return value;
 		}
 
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
-
-		public static float LerpAngle(float a, float b, float t)
-		{
-			float delta = Repeat(b - a, 360f);
-			if (delta > 180f)
-				delta -= 360f;
-			return a + delta * Clamp01(t);
-		}
-
-		public static float InverseLerp(float a, float b, float value)
-		{
-			if (a != b)
-				return Clamp01((value - a) / (b - a));
-			return 0f;
-		}
-
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			if (Math.Abs(target - current) <= maxDelta)
-				return target;
-			return current + Sign(target - current) * maxDelta;
-		}
-
-		public static float MoveTowardsAngle(float current, float target, float maxDelta)
-		{
-			float delta = DeltaAngle(current, target);
-			if (-maxDelta < delta && delta < maxDelta)
-				return target;
-			target = current + delta;
-			return MoveTowards(current, target, maxDelta);
-		}
-
 		public static float DeltaAngle(float current, float target)
 		{
 			float delta = Repeat(target - current, 360f);
@@ -827,25 +384,7 @@ namespace UnityEngine
 			return delta;
 		}
 
-		public static float SmoothStep(float from, float to, float t)
-		{
-			t = Clamp01(t);
-			t = -2f * t * t * t + 3f * t * t;
-			return to * t + from * (1f - t);
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-		}
-
 		public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
-
-		public static float PingPong(float t, float length)
-		{
-			t = Repeat(t, length * 2f);
-			return length - Math.Abs(t - length);
-		}
 
 		// A number as Unity's ToString writes it: invariant culture, and no "-" on a value that rounds to zero.
 		internal static string Format(float f, string format)
@@ -855,33 +394,11 @@ namespace UnityEngine
 				s = s.Substring(1);
 			return s;
 		}
-
-		public static bool IsPowerOfTwo(int value) { return value > 0 && (value & (value - 1)) == 0; }
-
-		public static int NextPowerOfTwo(int value)
-		{
-			int p = 1;
-			while (p < value)
-				p <<= 1;
-			return p;
-		}
-
-		public static int ClosestPowerOfTwo(int value)
-		{
-			int next = NextPowerOfTwo(value);
-			int prev = next >> 1;
-			return (prev > 0 && value - prev < next - value) ? prev : next;
-		}
 	}
 
 	public static partial class Random
 	{
 		static System.Random generator = new System.Random();
-
-		public static int seed
-		{
-			set { generator = new System.Random(value); }
-		}
 
 		public static void InitState(int seed) { generator = new System.Random(seed); }
 
@@ -893,40 +410,6 @@ namespace UnityEngine
 			if (min > max)
 				return max + 1 + generator.Next(min - max);
 			return generator.Next(min, max);
-		}
-
-		// The maximum is inclusive, as in Unity.
-		public static float Range(float min, float max)
-		{
-			return min + (max - min) * value;
-		}
-
-		public static float value { get { return (float)(generator.Next(0, 16777217) / 16777216.0); } }
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				double angle = generator.NextDouble() * Math.PI * 2.0;
-				double radius = Math.Sqrt(generator.NextDouble());
-				return new Vector2((float)(Math.Cos(angle) * radius), (float)(Math.Sin(angle) * radius));
-			}
-		}
-
-		public static Vector3 onUnitSphere
-		{
-			get
-			{
-				double z = generator.NextDouble() * 2.0 - 1.0;
-				double angle = generator.NextDouble() * Math.PI * 2.0;
-				double r = Math.Sqrt(1.0 - z * z);
-				return new Vector3((float)(Math.Cos(angle) * r), (float)(Math.Sin(angle) * r), (float)z);
-			}
-		}
-
-		public static Vector3 insideUnitSphere
-		{
-			get { return onUnitSphere * (float)Math.Pow(generator.NextDouble(), 1.0 / 3.0); }
 		}
 	}
 
@@ -945,102 +428,10 @@ namespace UnityEngine
 			m_Height = height;
 		}
 
-		public Rect(Vector2 position, Vector2 size)
-		{
-			m_XMin = position.x;
-			m_YMin = position.y;
-			m_Width = size.x;
-			m_Height = size.y;
-		}
-
-		public static Rect zero { get { return new Rect(0f, 0f, 0f, 0f); } }
-
-		public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) { return new Rect(xmin, ymin, xmax - xmin, ymax - ymin); }
-
 		public float x { get { return m_XMin; } set { m_XMin = value; } }
 		public float y { get { return m_YMin; } set { m_YMin = value; } }
 		public float width { get { return m_Width; } set { m_Width = value; } }
 		public float height { get { return m_Height; } set { m_Height = value; } }
-
-		public Vector2 position
-		{
-			get { return new Vector2(m_XMin, m_YMin); }
-			set
-			{
-				m_XMin = value.x;
-				m_YMin = value.y;
-			}
-		}
-
-		public Vector2 size
-		{
-			get { return new Vector2(m_Width, m_Height); }
-			set
-			{
-				m_Width = value.x;
-				m_Height = value.y;
-			}
-		}
-
-		public Vector2 center
-		{
-			get { return new Vector2(m_XMin + m_Width / 2f, m_YMin + m_Height / 2f); }
-			set
-			{
-				m_XMin = value.x - m_Width / 2f;
-				m_YMin = value.y - m_Height / 2f;
-			}
-		}
-
-		public Vector2 min { get { return new Vector2(xMin, yMin); } }
-		public Vector2 max { get { return new Vector2(xMax, yMax); } }
-
-		public float xMin
-		{
-			get { return m_XMin; }
-			set
-			{
-				float old = xMax;
-				m_XMin = value;
-				m_Width = old - m_XMin;
-			}
-		}
-
-		public float yMin
-		{
-			get { return m_YMin; }
-			set
-			{
-				float old = yMax;
-				m_YMin = value;
-				m_Height = old - m_YMin;
-			}
-		}
-
-		public float xMax { get { return m_Width + m_XMin; } set { m_Width = value - m_XMin; } }
-		public float yMax { get { return m_Height + m_YMin; } set { m_Height = value - m_YMin; } }
-
-		public bool Contains(Vector2 point)
-		{
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
-		public bool Contains(Vector3 point)
-		{
-			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-		}
-
-		public bool Overlaps(Rect other)
-		{
-			return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-		}
-
-		public static bool operator ==(Rect lhs, Rect rhs)
-		{
-			return lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height;
-		}
-
-		public static bool operator !=(Rect lhs, Rect rhs) { return !(lhs == rhs); }
 
 		public override bool Equals(object other) { return other is Rect && Equals((Rect)other); }
 		public bool Equals(Rect other) { return x.Equals(other.x) && y.Equals(other.y) && width.Equals(other.width) && height.Equals(other.height); }
@@ -1064,11 +455,6 @@ namespace UnityEngine
 			m_Direction = direction.normalized;
 		}
 
-		public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-		public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
-
-		public Vector3 GetPoint(float distance) { return m_Origin + m_Direction * distance; }
-
 		public override string ToString() { return "Origin: " + m_Origin + ", Dir: " + m_Direction; }
 	}
 
@@ -1082,9 +468,6 @@ namespace UnityEngine
 			m_Origin = origin;
 			m_Direction = direction.normalized;
 		}
-
-		public Vector2 origin { get { return m_Origin; } set { m_Origin = value; } }
-		public Vector2 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
 
 		public Vector2 GetPoint(float distance) { return m_Origin + m_Direction * distance; }
 
@@ -1105,45 +488,6 @@ namespace UnityEngine
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
 		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-		public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
-		public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
-
-		public void SetMinMax(Vector3 min, Vector3 max)
-		{
-			m_Extents = (max - min) * 0.5f;
-			m_Center = min + m_Extents;
-		}
-
-		public void Encapsulate(Vector3 point) { SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point)); }
-
-		public void Encapsulate(Bounds bounds)
-		{
-			Encapsulate(bounds.center - bounds.extents);
-			Encapsulate(bounds.center + bounds.extents);
-		}
-
-		public void Expand(float amount)
-		{
-			amount *= 0.5f;
-			m_Extents += new Vector3(amount, amount, amount);
-		}
-
-		public void Expand(Vector3 amount) { m_Extents += amount * 0.5f; }
-
-		public bool Contains(Vector3 point)
-		{
-			Vector3 lo = min, hi = max;
-			return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
-		}
-
-		public bool Intersects(Bounds bounds)
-		{
-			return min.x <= bounds.max.x && max.x >= bounds.min.x && min.y <= bounds.max.y && max.y >= bounds.min.y
-				&& min.z <= bounds.max.z && max.z >= bounds.min.z;
-		}
-
-		public static bool operator ==(Bounds lhs, Bounds rhs) { return lhs.center == rhs.center && lhs.extents == rhs.extents; }
-		public static bool operator !=(Bounds lhs, Bounds rhs) { return !(lhs == rhs); }
 
 		public override bool Equals(object other) { return other is Bounds && Equals((Bounds)other); }
 		public bool Equals(Bounds other) { return center.Equals(other.center) && extents.Equals(other.extents); }
@@ -1209,10 +553,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int length { get { return m_Keys.Count; } }
-
-		public Keyframe this[int index] { get { return m_Keys[index]; } }
-
 		void SortKeys()
 		{
 			// Stable sort by time.
@@ -1226,33 +566,6 @@ namespace UnityEngine
 				m_Keys.Insert(i, k);
 			}
 		}
-
-		public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-
-		public int AddKey(Keyframe key)
-		{
-			for (int i = 0; i < m_Keys.Count; i++)
-			{
-				if (m_Keys[i].time == key.time)
-					return -1;
-				if (m_Keys[i].time > key.time)
-				{
-					m_Keys.Insert(i, key);
-					return i;
-				}
-			}
-			m_Keys.Add(key);
-			return m_Keys.Count - 1;
-		}
-
-		public int MoveKey(int index, Keyframe key)
-		{
-			m_Keys.RemoveAt(index);
-			int i = AddKey(key);
-			return i;
-		}
-
-		public void RemoveKey(int index) { m_Keys.RemoveAt(index); }
 
 		public float Evaluate(float time)
 		{
@@ -1287,18 +600,6 @@ namespace UnityEngine
 				return new AnimationCurve(new Keyframe(timeStart, valueStart));
 			float tangent = (valueEnd - valueStart) / (timeEnd - timeStart);
 			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
-		}
-
-		public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-		{
-			if (timeStart == timeEnd)
-				return new AnimationCurve(new Keyframe(timeStart, valueStart));
-			return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-		}
-
-		public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-		{
-			return Linear(timeStart, value, timeEnd, value);
 		}
 	}
 }

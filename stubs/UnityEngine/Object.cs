@@ -2,7 +2,6 @@
 // (null semantics for destroyed objects, Instantiate, Destroy at the end of the frame, DontDestroyOnLoad,
 // FindObjectOfType(s)).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 

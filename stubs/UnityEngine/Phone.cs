@@ -3,7 +3,6 @@
 // them on the next frame through SendMessage to the "ZenvirixCMS" object. TouchScreenKeyboard is the
 // on-screen keyboard that the host types into.
 using System;
-using System.Collections.Generic;
 using System.Text;
 
 namespace UnityEngine

@@ -11,11 +11,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public partial class PlayerPrefsException : Exception
-	{
-		public PlayerPrefsException(string error) : base(error) { }
-	}
-
 	public partial class PlayerPrefs
 	{
 		static Dictionary<string, object> values;
@@ -66,7 +61,6 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 
 		public static void SetString(string key, string value)
 		{
@@ -111,12 +105,6 @@ namespace UnityEngine
 		{
 			if (key != null && Values.Remove(key))
 				Save();
-		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			Save();
 		}
 
 		public static void Save()

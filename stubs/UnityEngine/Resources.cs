@@ -3,7 +3,7 @@
 //
 // Resources.Load("A/B") looks for <AppContext.BaseDirectory>/Resources/A/B.<ext> (exact case first,
 // then ignoring case, as Unity's look-up does not care about case):
-//   .txt .xml .json .bytes .csv .htm .html .yaml  -> TextAsset (text, bytes, name "B")
+//   .txt .xml .json .bytes .csv .htm .html .yaml  -> TextAsset named "B" (its text is its ToString)
 //   .png                                          -> Texture2D named "B" (as a Sprite when one is asked for)
 //   .mat                                          -> Material named "B"
 // A missing asset gives null. The same asset is the same object on each load, as in Unity.
@@ -26,20 +26,10 @@ namespace UnityEngine
 {
 	public partial class TextAsset : Object
 	{
-		byte[] m_Bytes;
 		string m_Text;
-
-		public TextAsset() : this("") { }
-
-		public TextAsset(string text)
-		{
-			m_Text = text ?? "";
-			m_Bytes = Encoding.UTF8.GetBytes(m_Text);
-		}
 
 		internal TextAsset(byte[] bytes)
 		{
-			m_Bytes = bytes;
 			m_Text = Decode(bytes);
 		}
 
@@ -49,10 +39,6 @@ namespace UnityEngine
 			using (var reader = new StreamReader(new MemoryStream(bytes), new UTF8Encoding(false), true))
 				return reader.ReadToEnd().TrimStart('\uFEFF');
 		}
-
-		public string text { get { return m_Text; } }
-		public byte[] bytes { get { return (byte[])m_Bytes.Clone(); } }
-		public long dataSize { get { return m_Bytes.Length; } }
 
 		public override string ToString() { return m_Text; }
 	}
@@ -105,44 +91,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static T[] LoadAll<T>(string path) where T : Object
-		{
-			var result = new List<T>();
-			foreach (Object o in LoadAll(path, typeof(T)))
-				result.Add((T)o);
-			return result.ToArray();
-		}
-
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-
-		public static Object[] LoadAll(string path, Type systemTypeInstance)
-		{
-			var result = new List<Object>();
-			string dir = Path.Combine(Root, (path ?? "").Replace('\\', '/').Trim('/'));
-			if (!Directory.Exists(dir))
-				return result.ToArray();
-			var names = new List<string>();
-			foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
-			{
-				if (KindOf(file) == null)
-					continue;
-				string rel = Path.GetRelativePath(Root, file).Replace('\\', '/');
-				string assetPath = rel.Substring(0, rel.Length - Path.GetExtension(rel).Length);
-				if (!names.Contains(assetPath))
-					names.Add(assetPath);
-			}
-			names.Sort(StringComparer.Ordinal);
-			foreach (string n in names)
-			{
-				Object o = Load(n, systemTypeInstance);
-				if (o != null)
-					result.Add(o);
-			}
-			return result.ToArray();
-		}
-
-		public static void UnloadAsset(Object assetToUnload) { }
 
 		// Not Unity's: forgets every loaded asset so that the next Load reads the files again (for the host's Reset).
 		public static void UnloadAllLoaded() { loaded.Clear(); }

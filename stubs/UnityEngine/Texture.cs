@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: Texture, Texture2D (real pixels kept in memory, bottom row first as in
 // Unity; PNG encoding and decoding through the BigGustave package), TextureFormat, TextureWrapMode,
-// FilterMode, Sprite. There is no renderer: ReadPixels (a screen capture) fills the rectangle with the
+// Sprite. There is no renderer: ReadPixels (a screen capture) fills the rectangle with the
 // background colour of Camera.main.
 using System;
 using System.IO;
@@ -10,31 +10,19 @@ namespace UnityEngine
 {
 	public enum TextureFormat
 	{
-		Alpha8 = 1,
-		ARGB4444 = 2,
 		RGB24 = 3,
 		RGBA32 = 4,
-		ARGB32 = 5,
 		RGB565 = 7,
 		R16 = 9,
 		DXT1 = 10,
-		DXT5 = 12,
-		RGBA4444 = 13,
-		BGRA32 = 14,
 		RHalf = 15,
 		RGHalf = 16,
-		RGBAHalf = 17,
 		RFloat = 18,
 		RGFloat = 19,
-		RGBAFloat = 20,
 		PVRTC_RGB2 = 30,
-		PVRTC_RGBA2 = 31,
 		PVRTC_RGB4 = 32,
-		PVRTC_RGBA4 = 33,
 		ETC_RGB4 = 34,
-		ETC2_RGB = 45,
-		ETC2_RGBA1 = 46,
-		ETC2_RGBA8 = 47
+		ETC2_RGB = 45
 	}
 
 	public enum TextureWrapMode
@@ -45,21 +33,11 @@ namespace UnityEngine
 		MirrorOnce = 3
 	}
 
-	public enum FilterMode
-	{
-		Point = 0,
-		Bilinear = 1,
-		Trilinear = 2
-	}
-
 	public partial class Texture : Object
 	{
 		public virtual int width { get { return 0; } set { throw new NotImplementedException(); } }
 		public virtual int height { get { return 0; } set { throw new NotImplementedException(); } }
 		public TextureWrapMode wrapMode { get; set; }
-		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-		public int anisoLevel { get; set; } = 1;
-		public float mipMapBias { get; set; }
 	}
 
 	public partial class Texture2D : Texture
@@ -67,7 +45,6 @@ namespace UnityEngine
 		int m_Width;
 		int m_Height;
 		TextureFormat m_Format;
-		bool m_MipChain;
 		// Row-major, bottom row first (index = x + y * width), as Unity's GetPixels returns them.
 		Color32[] m_Pixels;
 
@@ -80,12 +57,8 @@ namespace UnityEngine
 			m_Width = width;
 			m_Height = height;
 			m_Format = textureFormat;
-			m_MipChain = mipChain;
 			m_Pixels = NewPixels(width, height);
 		}
-
-		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear)
-			: this(width, height, textureFormat, mipChain) { }
 
 		Color32[] NewPixels(int w, int h)
 		{
@@ -98,28 +71,6 @@ namespace UnityEngine
 
 		public override int width { get { return m_Width; } set { throw new NotImplementedException(); } }
 		public override int height { get { return m_Height; } set { throw new NotImplementedException(); } }
-		public TextureFormat format { get { return m_Format; } }
-		public int mipmapCount { get { return 1; } }
-		public bool isReadable { get { return true; } }
-		public bool alphaIsTransparency { get; set; }
-
-		public static Texture2D whiteTexture { get { return Uniform(Color.white); } }
-		public static Texture2D blackTexture { get { return Uniform(Color.black); } }
-
-		static Texture2D Uniform(Color c)
-		{
-			var t = new Texture2D(4, 4, TextureFormat.RGBA32, false);
-			t.SetPixels(Fill(16, c));
-			return t;
-		}
-
-		static Color[] Fill(int n, Color c)
-		{
-			var a = new Color[n];
-			for (int i = 0; i < n; i++)
-				a[i] = c;
-			return a;
-		}
 
 		static bool HasAlpha(TextureFormat f)
 		{
@@ -182,31 +133,7 @@ namespace UnityEngine
 			return m_Pixels[WrapCoordinate(x, m_Width) + WrapCoordinate(y, m_Height) * m_Width];
 		}
 
-		public Color GetPixel(int x, int y, int mipLevel) { return GetPixel(x, y); }
-
-		public void SetPixel(int x, int y, Color color)
-		{
-			if (m_Width == 0 || m_Height == 0)
-				return;
-			m_Pixels[WrapCoordinate(x, m_Width) + WrapCoordinate(y, m_Height) * m_Width] = Stored(color);
-		}
-
-		public void SetPixel(int x, int y, Color color, int mipLevel) { SetPixel(x, y, color); }
-
-		public Color GetPixelBilinear(float u, float v)
-		{
-			if (m_Width == 0 || m_Height == 0)
-				return Color.clear;
-			float fx = u * m_Width - 0.5f, fy = v * m_Height - 0.5f;
-			int x0 = (int)Math.Floor(fx), y0 = (int)Math.Floor(fy);
-			float tx = fx - x0, ty = fy - y0;
-			Color c00 = GetPixel(x0, y0), c10 = GetPixel(x0 + 1, y0);
-			Color c01 = GetPixel(x0, y0 + 1), c11 = GetPixel(x0 + 1, y0 + 1);
-			return Color.LerpUnclamped(Color.LerpUnclamped(c00, c10, tx), Color.LerpUnclamped(c01, c11, tx), ty);
-		}
-
 		public Color[] GetPixels() { return GetPixels(0, 0, m_Width, m_Height); }
-		public Color[] GetPixels(int miplevel) { return GetPixels(); }
 
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
 		{
@@ -218,33 +145,16 @@ namespace UnityEngine
 			return result;
 		}
 
-		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight, int miplevel) { return GetPixels(x, y, blockWidth, blockHeight); }
-
 		public Color32[] GetPixels32() { return (Color32[])m_Pixels.Clone(); }
-		public Color32[] GetPixels32(int miplevel) { return GetPixels32(); }
 
 		public void SetPixels(Color[] colors) { SetPixels(0, 0, m_Width, m_Height, colors); }
-		public void SetPixels(Color[] colors, int miplevel) { SetPixels(colors); }
 
 		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
 		{
-			if (colors == null)
-				throw new ArgumentNullException("colors");
-			CheckBlock(x, y, blockWidth, blockHeight);
-			if (colors.Length < blockWidth * blockHeight)
-				throw new ArgumentException("Array size must be at least width*height");
-			for (int j = 0; j < blockHeight; j++)
-				for (int i = 0; i < blockWidth; i++)
-					m_Pixels[(x + i) + (y + j) * m_Width] = Stored(colors[i + j * blockWidth]);
-		}
-
-		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors, int miplevel)
-		{
-			SetPixels(x, y, blockWidth, blockHeight, colors);
+			SetPixels32(x, y, blockWidth, blockHeight, colors == null ? null : Array.ConvertAll(colors, c => (Color32)c));
 		}
 
 		public void SetPixels32(Color32[] colors) { SetPixels32(0, 0, m_Width, m_Height, colors); }
-		public void SetPixels32(Color32[] colors, int miplevel) { SetPixels32(colors); }
 
 		public void SetPixels32(int x, int y, int blockWidth, int blockHeight, Color32[] colors)
 		{
@@ -261,11 +171,6 @@ namespace UnityEngine
 			for (int j = 0; j < blockHeight; j++)
 				for (int i = 0; i < blockWidth; i++)
 					m_Pixels[(x + i) + (y + j) * m_Width] = Stored(colors[i + j * blockWidth]);
-		}
-
-		public void SetPixels32(int x, int y, int blockWidth, int blockHeight, Color32[] colors, int miplevel)
-		{
-			SetPixels32(x, y, blockWidth, blockHeight, colors);
 		}
 
 		void CheckBlock(int x, int y, int blockWidth, int blockHeight)
@@ -288,17 +193,6 @@ namespace UnityEngine
 			m_Pixels = NewPixels(width, height);
 			return true;
 		}
-
-		public bool Resize(int width, int height, TextureFormat format, bool hasMipMap)
-		{
-			m_Format = format;
-			m_MipChain = hasMipMap;
-			return Resize(width, height);
-		}
-
-		public bool Reinitialize(int width, int height) { return Resize(width, height); }
-
-		public bool Reinitialize(int width, int height, TextureFormat format, bool hasMipMap) { return Resize(width, height, format, hasMipMap); }
 
 		// Screen capture: no renderer here, so the source rectangle is the camera's background colour.
 		public void ReadPixels(Rect source, int destX, int destY)
@@ -323,8 +217,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { ReadPixels(source, destX, destY); }
 
 		// PNG rows go from the top down; Unity's rows from the bottom up.
 		public byte[] EncodeToPNG()
@@ -382,18 +274,9 @@ namespace UnityEngine
 
 	public partial class Sprite : Object
 	{
-		Texture2D m_Texture;
 		Rect m_Rect;
 		Vector2 m_Pivot;
 		float m_PixelsPerUnit = 100f;
-
-		public Texture2D texture { get { return m_Texture; } }
-		public Rect rect { get { return m_Rect; } }
-		public Rect textureRect { get { return m_Rect; } }
-		public float pixelsPerUnit { get { return m_PixelsPerUnit; } }
-
-		// In pixels from the rectangle's bottom-left corner, as Unity reports it.
-		public Vector2 pivot { get { return new Vector2(m_Pivot.x * m_Rect.width, m_Pivot.y * m_Rect.height); } }
 
 		public Bounds bounds
 		{
@@ -415,7 +298,6 @@ namespace UnityEngine
 			if (texture == null)
 				throw new ArgumentNullException("texture");
 			var sprite = new Sprite();
-			sprite.m_Texture = texture;
 			sprite.m_Rect = rect;
 			sprite.m_Pivot = pivot;
 			sprite.m_PixelsPerUnit = pixelsPerUnit;

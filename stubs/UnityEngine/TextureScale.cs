@@ -1,21 +1,11 @@
-// Stand-in for the community script TextureScale: resizes a Texture2D in place, bilinear or point
-// (nearest) sampling of its pixels.
+// Stand-in for the community script TextureScale: resizes a Texture2D in place, bilinear sampling of
+// its pixels.
 using System;
 using UnityEngine;
 
 public partial class TextureScale
 {
 	public static void Bilinear(Texture2D tex, int newWidth, int newHeight)
-	{
-		Scale(tex, newWidth, newHeight, true);
-	}
-
-	public static void Point(Texture2D tex, int newWidth, int newHeight)
-	{
-		Scale(tex, newWidth, newHeight, false);
-	}
-
-	static void Scale(Texture2D tex, int newWidth, int newHeight, bool bilinear)
 	{
 		int w = tex.width, h = tex.height;
 		Color[] source = tex.GetPixels();
@@ -30,18 +20,11 @@ public partial class TextureScale
 				for (int x = 0; x < newWidth; x++)
 				{
 					float sx = (x + 0.5f) * ratioX - 0.5f;
-					Color c;
-					if (bilinear)
-					{
-						int x0 = (int)Math.Floor(sx), y0 = (int)Math.Floor(sy);
-						float tx = sx - x0, ty = sy - y0;
-						Color c00 = At(source, w, h, x0, y0), c10 = At(source, w, h, x0 + 1, y0);
-						Color c01 = At(source, w, h, x0, y0 + 1), c11 = At(source, w, h, x0 + 1, y0 + 1);
-						c = Color.LerpUnclamped(Color.LerpUnclamped(c00, c10, tx), Color.LerpUnclamped(c01, c11, tx), ty);
-					}
-					else
-						c = At(source, w, h, (int)Math.Floor((x + 0.5f) * ratioX), (int)Math.Floor((y + 0.5f) * ratioY));
-					result[x + y * newWidth] = c;
+					int x0 = (int)Math.Floor(sx), y0 = (int)Math.Floor(sy);
+					float tx = sx - x0, ty = sy - y0;
+					Color c00 = At(source, w, h, x0, y0), c10 = At(source, w, h, x0 + 1, y0);
+					Color c01 = At(source, w, h, x0, y0 + 1), c11 = At(source, w, h, x0 + 1, y0 + 1);
+					result[x + y * newWidth] = Color.LerpUnclamped(Color.LerpUnclamped(c00, c10, tx), Color.LerpUnclamped(c01, c11, tx), ty);
 				}
 			}
 		}

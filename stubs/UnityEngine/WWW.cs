@@ -1,9 +1,8 @@
 // Stand-in for the Unity engine: WWW. There is no network here: a file:// URL reads the file at once
-// (bytes, text, texture); any other URL fails with the error "no network". Either way isDone is true
+// (bytes, texture); any other URL fails with the error "no network". Either way isDone is true
 // (the coroutine runner resumes a coroutine that yielded a WWW once isDone).
 using System;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -18,8 +17,6 @@ namespace UnityEngine
 			m_Url = url;
 			Fetch();
 		}
-
-		public WWW(string url, byte[] postData) : this(url) { }
 
 		void Fetch()
 		{
@@ -46,22 +43,9 @@ namespace UnityEngine
 			}
 		}
 
-		public string url { get { return m_Url; } }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public float uploadProgress { get { return 1f; } }
-		public int bytesDownloaded { get { return m_Bytes.Length; } }
 		public string error { get { return m_Error; } }
 		public byte[] bytes { get { return m_Bytes; } }
-
-		public string text
-		{
-			get
-			{
-				using (var reader = new StreamReader(new MemoryStream(m_Bytes), new UTF8Encoding(false), true))
-					return reader.ReadToEnd();
-			}
-		}
 
 		// A new texture each time it is asked for, as in Unity; bytes that are no PNG give a small
 		// empty texture (Unity's stands for its question-mark picture).
@@ -77,15 +61,6 @@ namespace UnityEngine
 		}
 
 		public Texture2D textureNonReadable { get { return texture; } }
-
-		public void LoadImageIntoTexture(Texture2D tex)
-		{
-			if (tex != null)
-				tex.LoadImage(m_Bytes);
-		}
-
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? "").Replace("%20", "+"); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString((s ?? "").Replace('+', ' ')); }
 
 		public void Dispose() { }
 	}

@@ -255,6 +255,11 @@ public class FarbanjeTests
 		Assert.True(File.Exists(igra.Fajl("thumbScreenShoot2.png")));
 		Assert.Contains("indexName=\"2\"", File.ReadAllText(igra.Fajl("Save/XML/SavedItems.xml")));
 		Assert.Contains("text=\"2. ", Show(izlaz, "LOAD_red_1/KARTICA LOAD 0/New Text")[0]);
+
+		var bezCuvanja = new Igra();
+		izlaz = bezCuvanja.Pokreni(Korak(3, "click Next", "wait 1", "click FinishSaveClose", "wait 3", "show \"Dugme New\""));
+		Assert.False(File.Exists(bezCuvanja.Fajl("Save/XML/SakaSave2.xml")));
+		Assert.Contains("active=true", Show(izlaz, "Dugme New")[0]);
 	}
 
 	[Fact]

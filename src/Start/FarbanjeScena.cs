@@ -485,9 +485,7 @@ public static class FarbanjeScena
 
 	static GameObject Napravi(string ime, Transform roditelj, float x = 0f, float y = 0f, float z = 0f)
 	{
-		GameObject go = new GameObject(ime);
-		if (roditelj != null)
-			go.transform.parent = roditelj;
+		GameObject go = MeniScena.Objekat(ime, roditelj);
 		go.transform.localPosition = new Vector3(x, y, z);
 		return go;
 	}
@@ -565,8 +563,7 @@ public static class FarbanjeScena
 
 	static AnimationClip Klip(string pocetak = null, string kraj = null, string parametar = null)
 	{
-		AnimationClip klip = new AnimationClip();
-		klip.legacy = true;
+		AnimationClip klip = MeniScena.Klip();
 		if (pocetak != null)
 			klip.AddEvent(new AnimationEvent { time = 0f, functionName = pocetak, stringParameter = parametar });
 		if (kraj != null)

@@ -8,17 +8,7 @@ public class FarbanjePravilaTests
 	static readonly Color32 lak4 = new Color32(50, 205, 50, 255);	// Shop.xml: lak4, free, second row first thumb
 
 	// The game in this process at the painting step, zoomed to nail 2.
-	static void DoFarbanja()
-	{
-		UIgri.Pokreni();
-		Host.Wait(2);
-		Host.Click("Dugme New");
-		Host.Wait(3);
-		Host.Click("Next");
-		Host.Wait(1);
-		Host.Click("Next");
-		Host.Wait(1);
-	}
+	static void DoFarbanja() => FarbanjeTests.UKoraku(2);
 
 	static void Lak(string predmet)
 	{

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 // Runs the built game as a player does: a fresh process, commands on standard input,
 // with its own persistentDataPath and gallery folders.
@@ -28,4 +29,11 @@ public class Igra
 	}
 
 	public string Fajl(string putanja) => Path.Combine(podaci, putanja);
+
+	// The lines that `show NAME` printed for this name, in order.
+	public static string[] Redovi(string izlaz, string ime) =>
+		izlaz.Split('\n').Where(l => l.StartsWith(ime + " active=") || l.StartsWith(ime + " not found")).ToArray();
+
+	// The last of them.
+	public static string Red(string izlaz, string ime) => Redovi(izlaz, ime).Last();
 }

@@ -4,15 +4,12 @@ using System.Linq;
 using System.Xml.Linq;
 using UnityEngine;
 using Xunit;
+using static Igra;
 
 // Jobs J1-J11 ("Meni scena"): the game run as a player runs it (Igra), J11 in this process (only the phone shows the alert).
 public class MeniTests
 {
 	const string Kartica = "Load Album/LOAD_red_1/KARTICA LOAD 0";
-
-	// The last line that `show NAME` printed for this name.
-	static string Red(string izlaz, string ime) =>
-		izlaz.Split('\n').Last(l => l.StartsWith(ime + " active=") || l.StartsWith(ime + " not found"));
 
 	static string Show(string ime) => "show \"" + ime + "\"";
 

@@ -40,7 +40,7 @@ public class FarbanjeManager : MonoBehaviour
 		farbanje.SetSprejCetkicu();
 	}
 
-	// Tackice: pecat iz polja (stikerX, stikerY) teksture Tackice, pun, pola i cetvrtina velicine
+	// Tackice: pecat iz teksture cetkice (Tackice, postavlja je scena), pun, pola i cetvrtina velicine
 	public void GetPointBrushFull()
 	{
 		SetTackastiPecat(1);
@@ -58,14 +58,7 @@ public class FarbanjeManager : MonoBehaviour
 
 	void SetTackastiPecat(int scale)
 	{
-		Texture2D pecat = (Texture2D)Resources.Load("Texture/Tackice");
-		if(pecat != null)
-		{
-			farbanje.teksturaCetkice = pecat;
-		}
 		farbanje.isTackastaPecat = true;
-		farbanje.stikerX = 0;
-		farbanje.stikerY = 0;
 		farbanje.SetTeksturaCetkicu(scale);
 	}
 
@@ -83,44 +76,21 @@ public class FarbanjeManager : MonoBehaviour
 	{
 		Transform lakHolder = GameObject.Find("Lak holder").transform;
 
-		Transform lak = NadjiDete(lakHolder, "ChinaGlazeLak");
+		Transform lak = lakHolder.FindChild("ChinaGlazeLak");
 		lak.GetComponent<MeshFilter>().mesh = Parser.GetMeshLak(lakItem.meshBocica);
-		if(materialLak != null)
-		{
-			lak.GetComponent<Renderer>().material = materialLak;
-		}
+		lak.GetComponent<Renderer>().material = materialLak;
 		lak.GetComponent<Renderer>().material.SetColor("_BaseColor", lakItem.mainColor);
 
-		Transform staklo = NadjiDete(lakHolder, "ChinaGlazeStaklo");
+		Transform staklo = lakHolder.FindChild("ChinaGlazeStaklo");
 		staklo.GetComponent<MeshFilter>().mesh = Parser.GetMeshStaklo(lakItem.meshBocica);
 		if(materialStaklo != null)
 		{
 			staklo.GetComponent<Renderer>().material = materialStaklo;
 		}
 
-		Transform poklopac = NadjiDete(lakHolder, "poklopac");
+		Transform poklopac = lakHolder.FindChild("poklopac");
 		poklopac.GetComponent<MeshFilter>().mesh = Parser.getMeshPoklopca(int.Parse(lakItem.meshPoklopac));
-		if(materialPoklopac != null)
-		{
-			poklopac.GetComponent<Renderer>().material = materialPoklopac;
-		}
-	}
-
-	Transform NadjiDete(Transform roditelj, string ime)
-	{
-		foreach(Transform child in roditelj)
-		{
-			if(child.name == ime)
-			{
-				return child;
-			}
-			Transform t = NadjiDete(child, ime);
-			if(t != null)
-			{
-				return t;
-			}
-		}
-		return null;
+		poklopac.GetComponent<Renderer>().material = materialPoklopac;
 	}
 
 	// Patern sa police na trenutni nokat

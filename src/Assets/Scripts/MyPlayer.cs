@@ -3,14 +3,14 @@ using UnityEngine;
 // Igrac na ovom uredjaju: novcici i spisak kupljenih stvari (bez prijave na server)
 public static class MyPlayer
 {
+	// Lokalni igrac; njegovo ime ("local") je deo kljuca kupljenih stvari u PlayerPrefs (Parser)
 	public class User
 	{
-		public string userName = "local";
 		public int coins;
 
 		public override string ToString()
 		{
-			return userName;
+			return "local";
 		}
 	}
 
@@ -61,37 +61,13 @@ public static class MyPlayer
 		ShowMoney();
 	}
 
-	// Novcici na tekstu ispod "Money", gde ga ima
+	// Novcici na tekstu "Money/New Text", gde ga ima
 	static void ShowMoney()
 	{
-		GameObject money = GameObject.Find("Money");
-		if(money == null)
-		{
-			return;
-		}
-
-		TextMesh tekst = NadjiTekst(money.transform);
+		GameObject tekst = GameObject.Find("Money/New Text");
 		if(tekst != null)
 		{
-			tekst.text = myUser.coins.ToString();
+			tekst.GetComponent<TextMesh>().text = myUser.coins.ToString();
 		}
-	}
-
-	static TextMesh NadjiTekst(Transform t)
-	{
-		TextMesh tekst = t.GetComponent<TextMesh>();
-		if(tekst != null)
-		{
-			return tekst;
-		}
-		foreach(Transform child in t)
-		{
-			tekst = NadjiTekst(child);
-			if(tekst != null)
-			{
-				return tekst;
-			}
-		}
-		return null;
 	}
 }

@@ -63,16 +63,8 @@ public class NokatBase : MonoBehaviour
 	{
 		NokatItem item = new NokatItem(GetIndex());
 
-		if(copy)
-		{
-			item.texFarbanje = texCrtanje != null ? Object.Instantiate(texCrtanje) as Texture2D : null;
-			item.texMaskaSljokice = texMaskaSljokice != null ? Object.Instantiate(texMaskaSljokice) as Texture2D : null;
-		}
-		else
-		{
-			item.texFarbanje = texCrtanje;
-			item.texMaskaSljokice = texMaskaSljokice;
-		}
+		item.texFarbanje = Kopija(texCrtanje, copy);
+		item.texMaskaSljokice = Kopija(texMaskaSljokice, copy);
 
 		foreach(Transform child in transform)
 		{
@@ -97,15 +89,20 @@ public class NokatBase : MonoBehaviour
 		return item;
 	}
 
+	static Texture2D Kopija(Texture2D tex, bool copy)
+	{
+		return copy && tex != null ? (Texture2D)Object.Instantiate(tex) : tex;
+	}
+
 	public void SetNokat(NokatItem item, bool copy)
 	{
 		if(item.texFarbanje != null)
 		{
-			SetTexCrtanje(copy ? Object.Instantiate(item.texFarbanje) as Texture2D : item.texFarbanje);
+			SetTexCrtanje(Kopija(item.texFarbanje, copy));
 		}
 		if(item.texMaskaSljokice != null)
 		{
-			SetTexMaskaSljokice(copy ? Object.Instantiate(item.texMaskaSljokice) as Texture2D : item.texMaskaSljokice);
+			SetTexMaskaSljokice(Kopija(item.texMaskaSljokice, copy));
 		}
 
 		StikerManager stikerManager = GameObject.Find("Farbanje").GetComponent<StikerManager>();
@@ -139,27 +136,31 @@ public class NokatBase : MonoBehaviour
 		string folder = Path.Combine(Parser.GetDataPath(), "Save/Textures");
 		Directory.CreateDirectory(folder);
 
-		int nokat = GetIndex();
-		File.WriteAllBytes(folder + "/TexCrtanje" + nokat + "_" + index + ".png", texCrtanje.EncodeToPNG());
-		File.WriteAllBytes(folder + "/TexMaskaSljokice" + nokat + "_" + index + ".png", texMaskaSljokice.EncodeToPNG());
+		File.WriteAllBytes(folder + ImeSlike("TexCrtanje", index), texCrtanje.EncodeToPNG());
+		File.WriteAllBytes(folder + ImeSlike("TexMaskaSljokice", index), texMaskaSljokice.EncodeToPNG());
 	}
 
 	// Dizajni 0 i 1 su ugradjeni (StreamingAssets), ostali su sacuvani u persistentDataPath
 	public void LoadTexture(string index)
 	{
-		int nokat = GetIndex();
 		if(index == "0" || index == "1")
 		{
 			string folder = Path.Combine(Application.streamingAssetsPath, "Save/Textures");
-			StartCoroutine(UcitajSliku(folder + "/TexCrtanje" + nokat + "_" + index + ".png", false));
-			StartCoroutine(UcitajSliku(folder + "/TexMaskaSljokice" + nokat + "_" + index + ".png", true));
+			StartCoroutine(UcitajSliku(folder + ImeSlike("TexCrtanje", index), false));
+			StartCoroutine(UcitajSliku(folder + ImeSlike("TexMaskaSljokice", index), true));
 		}
 		else
 		{
 			string folder = Path.Combine(Parser.GetDataPath(), "Save/Textures");
-			UcitajSlikuIzFajla(folder + "/TexCrtanje" + nokat + "_" + index + ".png", false);
-			UcitajSlikuIzFajla(folder + "/TexMaskaSljokice" + nokat + "_" + index + ".png", true);
+			UcitajSlikuIzFajla(folder + ImeSlike("TexCrtanje", index), false);
+			UcitajSlikuIzFajla(folder + ImeSlike("TexMaskaSljokice", index), true);
 		}
+	}
+
+	// "/TexCrtanje<nokat>_<dizajn>.png": imena koja LoadItem brise
+	string ImeSlike(string vrsta, string index)
+	{
+		return "/" + vrsta + GetIndex() + "_" + index + ".png";
 	}
 
 	void UcitajSlikuIzFajla(string path, bool isMaska)

@@ -11,11 +11,7 @@ public class Stiker : MonoBehaviour
 		dataItem = data;
 
 		Material material = gameObject.GetComponent<Renderer>().material;
-		Texture2D tekstura = (Texture2D)Resources.Load("Texture/" + dataItem.materialTextura);
-		if(tekstura != null)
-		{
-			material.mainTexture = tekstura;
-		}
+		material.mainTexture = (Texture2D)Resources.Load("Texture/" + dataItem.materialTextura);
 		material.mainTextureScale = new Vector2(0.25f, 0.25f);
 		material.mainTextureOffset = new Vector2(0.25f * dataItem.texOffsetX, 0.25f * dataItem.texOffsetY);
 	}

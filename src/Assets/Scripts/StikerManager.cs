@@ -22,10 +22,6 @@ public class StikerManager : MonoBehaviour
 
 	public void AddCirkon(CirkonItem data)
 	{
-		if(currentNail == null || data == null)
-		{
-			return;
-		}
 		Cirkon cirkon = NapraviCirkon(currentNail);
 		cirkon.SetCirkon(data.GetCopy());
 		PostaviNaNokat(cirkon.transform);
@@ -34,10 +30,6 @@ public class StikerManager : MonoBehaviour
 
 	public void AddSticker(StikerItem data)
 	{
-		if(currentNail == null || data == null)
-		{
-			return;
-		}
 		Stiker stiker = NapraviStiker(currentNail);
 		stiker.SetStiker(data.GetCopy());
 		PostaviNaNokat(stiker.transform);
@@ -51,7 +43,7 @@ public class StikerManager : MonoBehaviour
 		{
 			foreach(Transform child in Parser.getSakaObject(i).transform)
 			{
-				if(child.GetComponent<Cirkon>() != null || child.GetComponent<Stiker>() != null)
+				if(JeUkras(child))
 				{
 					return true;
 				}
@@ -63,10 +55,7 @@ public class StikerManager : MonoBehaviour
 	// Brise cirkone i nalepnice sa trenutnog nokta
 	public void Clear()
 	{
-		if(currentNail != null)
-		{
-			ClearNokat(currentNail);
-		}
+		ClearNokat(currentNail);
 	}
 
 	// Brise cirkone i nalepnice sa svih noktiju
@@ -83,7 +72,7 @@ public class StikerManager : MonoBehaviour
 		List<GameObject> zaBrisanje = new List<GameObject>();
 		foreach(Transform child in nokat)
 		{
-			if(child.GetComponent<Cirkon>() != null || child.GetComponent<Stiker>() != null)
+			if(JeUkras(child))
 			{
 				zaBrisanje.Add(child.gameObject);
 			}
@@ -99,42 +88,35 @@ public class StikerManager : MonoBehaviour
 		}
 	}
 
-	// Novi cirkon ispod nokta (od oblika "RhinestonesInstanca/Rhinestone")
+	// Cirkon ili nalepnica (drugo dete nokta je holderNew sa oblicima)
+	static bool JeUkras(Transform t)
+	{
+		return t.GetComponent<Cirkon>() != null || t.GetComponent<Stiker>() != null;
+	}
+
+	// Novi cirkon ispod nokta (od oblika "RhinestonesInstanca/Rhinestone", koji je samo mesh)
 	public Cirkon NapraviCirkon(Transform nokat)
 	{
 		GameObject go = (GameObject)Instantiate(GameObject.Find("RhinestonesInstanca").transform.FindChild("Rhinestone").gameObject);
 		go.name = "Cirkon";
 		PripremiZaNokat(go, nokat);
-		Cirkon cirkon = go.GetComponent<Cirkon>();
-		if(cirkon == null)
-		{
-			cirkon = go.AddComponent<Cirkon>();
-		}
-		return cirkon;
+		return go.AddComponent<Cirkon>();
 	}
 
-	// Nova nalepnica ispod nokta (od "StikerInstanca")
+	// Nova nalepnica ispod nokta (od "StikerInstanca", koja vec ima Stiker)
 	public Stiker NapraviStiker(Transform nokat)
 	{
 		GameObject go = (GameObject)Instantiate(GameObject.Find("StikerInstanca"));
 		go.name = "Stiker";
 		PripremiZaNokat(go, nokat);
-		Stiker stiker = go.GetComponent<Stiker>();
-		if(stiker == null)
-		{
-			stiker = go.AddComponent<Stiker>();
-		}
-		return stiker;
+		return go.GetComponent<Stiker>();
 	}
 
 	void PripremiZaNokat(GameObject go, Transform nokat)
 	{
 		go.transform.parent = nokat;
 		go.layer = stikerLayer;
-		if(go.GetComponent<Collider>() == null)
-		{
-			go.AddComponent<BoxCollider>();
-		}
+		go.AddComponent<BoxCollider>();	// da ga Stikerovanje pogodi
 	}
 
 	// Na sredinu trenutnog oblika nokta

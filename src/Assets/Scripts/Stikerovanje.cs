@@ -10,6 +10,8 @@ public class Stikerovanje : MonoBehaviour
 	Camera kamera;
 	Camera kameraInterfejs;
 	Interfejs interfejs;
+	AnimCeoShop ceoShop;	// prodavnica je otvorena dok je njen maskaScroll aktivan
+	InAppLogic inAppLogic;	// panel sa novcicima je otvoren dok je njegova maska aktivna
 
 	Transform stiker;	// Izabrani cirkon ili nalepnica
 	bool isPomeranje;
@@ -18,13 +20,16 @@ public class Stikerovanje : MonoBehaviour
 	void Awake()
 	{
 		kamera = GameObject.Find("Main Camera").GetComponent<Camera>();
+		GameObject interfejsKamera = GameObject.Find("Interfejs kamera");
+		interfejs = interfejsKamera.GetComponent<Interfejs>();
+		kameraInterfejs = interfejsKamera.GetComponent<Camera>();
+		ceoShop = GameObject.Find("Ceo SHOP").GetComponent<AnimCeoShop>();
+		inAppLogic = GameObject.Find(Parser.GetInAppHolderName()).GetComponent<InAppLogic>();
 	}
 
 	void Update()
 	{
-		if(!isInStikerovanjeMode || !InterfejsAnimacije.isInEditMode
-		   || GameObject.Find("Ceo SHOP").GetComponent<AnimCeoShop>().maskaScroll.activeSelf
-		   || GameObject.Find(Parser.GetInAppHolderName()).GetComponent<InAppLogic>().maska.activeSelf)
+		if(!isInStikerovanjeMode || !InterfejsAnimacije.isInEditMode || ceoShop.maskaScroll.activeSelf || inAppLogic.maska.activeSelf)
 		{
 			return;
 		}
@@ -75,7 +80,6 @@ public class Stikerovanje : MonoBehaviour
 	// Da li je pritisnuta komanda za stiker (zoom, rotacija, kopiranje, brisanje)
 	bool PogodjenaKomanda(Vector3 rayVector)
 	{
-		NadjiInterfejs();
 		RaycastHit pogodak;
 		if(Physics.Raycast(kameraInterfejs.ScreenPointToRay(rayVector), out pogodak, 500f, 1))
 		{
@@ -90,16 +94,6 @@ public class Stikerovanje : MonoBehaviour
 		return false;
 	}
 
-	void NadjiInterfejs()
-	{
-		if(interfejs == null)
-		{
-			GameObject go = GameObject.Find("Interfejs kamera");
-			interfejs = go.GetComponent<Interfejs>();
-			kameraInterfejs = go.GetComponent<Camera>();
-		}
-	}
-
 	public void SelectStiker(Transform izabran)
 	{
 		stiker = izabran;
@@ -109,7 +103,6 @@ public class Stikerovanje : MonoBehaviour
 	// Komande za stiker stoje pored izabranog, ili se sklanjaju
 	public void CheckStikerCommandHolderPosition()
 	{
-		NadjiInterfejs();
 		if(stiker != null && isInStikerovanjeMode)
 		{
 			interfejs.SetStikerComandHolder(kamera.WorldToScreenPoint(stiker.position));

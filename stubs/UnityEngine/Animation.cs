@@ -72,7 +72,6 @@ namespace UnityEngine
 
 	public sealed partial class AnimationState
 	{
-		internal Animation owner;
 		internal AnimationClip clip;
 		internal bool playing;
 		internal bool justStarted;
@@ -127,7 +126,7 @@ namespace UnityEngine
 
 		AnimationState AddState(AnimationClip clip, string name)
 		{
-			AnimationState state = new AnimationState { owner = this, clip = clip, name = name, wrapMode = clip.wrapMode };
+			AnimationState state = new AnimationState { clip = clip, name = name, wrapMode = clip.wrapMode };
 			states.Add(state);
 			return state;
 		}
@@ -220,12 +219,12 @@ namespace UnityEngine
 				bool started = s.justStarted;
 				s.justStarted = false;
 				float speed = s.speed;
-				List<AnimationEvent> fire = new List<AnimationEvent>();
 				if (speed == 0f)
 				{
 					Apply(s, from);
 					continue;
 				}
+				List<AnimationEvent> fire = new List<AnimationEvent>();
 				if (started)
 					foreach (AnimationEvent e in clip.events)
 						if (Math.Abs(e.time - from) <= tolerance || (e.time <= tolerance && from <= tolerance) || (e.time >= length - tolerance && from >= length - tolerance))
@@ -274,13 +273,11 @@ namespace UnityEngine
 				}
 				s.time = to;
 				Apply(s, to);
-				if (finished)
+				if (finished && s.wrapMode != WrapMode.ClampForever)
 				{
 					s.playing = false;
-					if (speed > 0f && s.wrapMode != WrapMode.ClampForever)
+					if (speed > 0f)
 						s.time = 0f;
-					if (s.wrapMode == WrapMode.ClampForever)
-						s.playing = true;
 				}
 				foreach (AnimationEvent e in fire)
 				{
@@ -346,7 +343,7 @@ namespace UnityEngine
 			Animation copy = (Animation)base.CloneComponent();
 			copy.states = new List<AnimationState>();
 			foreach (AnimationState s in states)
-				copy.states.Add(new AnimationState { owner = copy, clip = s.clip, name = s.name, wrapMode = s.wrapMode, speed = s.speed, time = s.time, playing = s.playing });
+				copy.states.Add(new AnimationState { clip = s.clip, name = s.name, wrapMode = s.wrapMode, speed = s.speed, time = s.time, playing = s.playing });
 			return copy;
 		}
 	}

@@ -110,7 +110,7 @@ namespace UnityEngine
 		internal Transform parentValue;
 		internal readonly List<Transform> children = new List<Transform>();
 		Vector3 localPositionValue = new Vector3(0f, 0f, 0f);
-		Quaternion localRotationValue = Identity();
+		Quaternion localRotationValue = Quaternion.identity;
 		Vector3 localScaleValue = new Vector3(1f, 1f, 1f);
 
 		internal Transform()
@@ -257,13 +257,13 @@ namespace UnityEngine
 		public Vector3 eulerAngles
 		{
 			get { return ToEuler(rotation); }
-			set { rotation = FromEuler(value); }
+			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
 		}
 
 		public Vector3 localEulerAngles
 		{
 			get { return ToEuler(localRotationValue); }
-			set { localRotationValue = FromEuler(value); }
+			set { localRotationValue = Quaternion.Euler(value.x, value.y, value.z); }
 		}
 
 		public void Rotate(Vector3 axis, float angle, Space relativeTo)
@@ -287,16 +287,11 @@ namespace UnityEngine
 			return q;
 		}
 
-		static Quaternion Identity()
-		{
-			return Make(0, 0, 0, 1);
-		}
-
 		static Quaternion Normalized(Quaternion q)
 		{
 			double n = Math.Sqrt((double)q.x * q.x + (double)q.y * q.y + (double)q.z * q.z + (double)q.w * q.w);
 			if (n < 1e-12)
-				return Identity();
+				return Quaternion.identity;
 			return Make(q.x / n, q.y / n, q.z / n, q.w / n);
 		}
 
@@ -318,18 +313,10 @@ namespace UnityEngine
 		{
 			double n = Math.Sqrt((double)axis.x * axis.x + (double)axis.y * axis.y + (double)axis.z * axis.z);
 			if (n < 1e-12)
-				return Identity();
+				return Quaternion.identity;
 			double half = degrees * Math.PI / 360.0;
 			double s = Math.Sin(half) / n;
 			return Make(axis.x * s, axis.y * s, axis.z * s, Math.Cos(half));
-		}
-
-		static Quaternion FromEuler(Vector3 e)
-		{
-			Quaternion qx = AxisAngle(new Vector3(1f, 0f, 0f), e.x);
-			Quaternion qy = AxisAngle(new Vector3(0f, 1f, 0f), e.y);
-			Quaternion qz = AxisAngle(new Vector3(0f, 0f, 1f), e.z);
-			return Normalized(Multiply(Multiply(qy, qx), qz));
 		}
 
 		static Vector3 ToEuler(Quaternion q)

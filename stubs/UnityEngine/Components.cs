@@ -79,11 +79,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (m_Materials.Length == 0)
-				{
-					m_Materials = new Material[1];
-					m_Owned = new bool[1];
-				}
+				EnsureFirstSlot();
 				return Own(0);
 			}
 			set { SetMaterial(value); }
@@ -107,13 +103,19 @@ namespace UnityEngine
 
 		void SetMaterial(Material value)
 		{
+			EnsureFirstSlot();
+			m_Materials[0] = value;
+			m_Owned[0] = false;
+		}
+
+		// An empty materials array (materials = null or {}) gets back one empty slot.
+		void EnsureFirstSlot()
+		{
 			if (m_Materials.Length == 0)
 			{
 				m_Materials = new Material[1];
 				m_Owned = new bool[1];
 			}
-			m_Materials[0] = value;
-			m_Owned[0] = false;
 		}
 
 		Material Own(int index)

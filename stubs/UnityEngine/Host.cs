@@ -30,7 +30,6 @@ namespace UnityEngine
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static List<InvokeCall> invokes = new List<InvokeCall>();
 		static List<KeyValuePair<string, string>> phoneAnswers = new List<KeyValuePair<string, string>>();
-		static List<KeyValuePair<string, string>> phoneAnswersNextFrame = new List<KeyValuePair<string, string>>();
 		internal static TouchScreenKeyboard keyboard;
 
 		// the pointer (the finger on the screen) and the keys
@@ -58,22 +57,15 @@ namespace UnityEngine
 			components.Add(c);
 		}
 
+		// The lists hold only live objects: destroying takes them out (MarkDestroyed, DestroyComponentNow).
 		internal static GameObject[] LiveObjects()
 		{
-			List<GameObject> live = new List<GameObject>(objects.Count);
-			foreach (GameObject go in objects)
-				if (!go.isDestroyed)
-					live.Add(go);
-			return live.ToArray();
+			return objects.ToArray();
 		}
 
 		static Component[] LiveComponents()
 		{
-			List<Component> live = new List<Component>(components.Count);
-			foreach (Component c in components)
-				if (!c.isDestroyed)
-					live.Add(c);
-			return live.ToArray();
+			return components.ToArray();
 		}
 
 		// ---- Host API ----
@@ -85,7 +77,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject go in objects)
+			foreach (GameObject go in objects.ToArray())
 				MarkDestroyed(go);
 			objects.Clear();
 			components.Clear();
@@ -99,7 +91,6 @@ namespace UnityEngine
 			coroutines.Clear();
 			invokes.Clear();
 			phoneAnswers.Clear();
-			phoneAnswersNextFrame.Clear();
 			keyboard = null;
 			pointerObject = null;
 			pointerUV = new Vector2(0.5f, 0.5f);
@@ -620,7 +611,8 @@ namespace UnityEngine
 			go.isDestroyed = true;
 			foreach (Component c in go.components)
 				c.isDestroyed = true;
-			objects.Remove(go);
+			// by the flag, not List.Remove: a destroyed Object equals nothing (Object.Equals), not even itself
+			objects.RemoveAll(o => o.isDestroyed);
 			components.RemoveAll(c => c.isDestroyed);
 			coroutines.RemoveAll(co => co.owner == null || co.owner.isDestroyed);
 			invokes.RemoveAll(inv => inv.owner.isDestroyed);
@@ -635,10 +627,11 @@ namespace UnityEngine
 				Call(mb, "OnDisable");
 			if (mb != null && mb.awoken)
 				Call(mb, "OnDestroy");
-			c.isDestroyed = true;
 			if (c.gameObject != null)
 				c.gameObject.components.Remove(c);
 			components.Remove(c);
+			// after the removals: a destroyed Object equals nothing (Object.Equals), so List.Remove would not find it
+			c.isDestroyed = true;
 			coroutines.RemoveAll(co => co.owner == c);
 			invokes.RemoveAll(inv => inv.owner == c);
 		}
@@ -651,20 +644,12 @@ namespace UnityEngine
 			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
 			GameObject copy = CopyHierarchy(original, null, map, scripts, original.name + "(Clone)");
 			foreach (MonoBehaviour mb in scripts)
-				CopyScriptFields((MonoBehaviour)FindOriginal(map, mb), mb, map);
+				CopyScriptFields(mb, (MonoBehaviour)map[mb], map);
 			if (!inSetup && copy.activeInHierarchy)
 				foreach (GameObject go in CollectCopies(copy))
 					if (go.activeInHierarchy)
 						AwakeScripts(go, false);
 			return copy;
-		}
-
-		static Object FindOriginal(Dictionary<Object, Object> map, Object copy)
-		{
-			foreach (KeyValuePair<Object, Object> pair in map)
-				if (ReferenceEquals(pair.Value, copy))
-					return pair.Key;
-			return null;
 		}
 
 		static List<GameObject> CollectCopies(GameObject root)
@@ -677,6 +662,7 @@ namespace UnityEngine
 			return all;
 		}
 
+		// scripts: the original scripts copied (their copies are in map; their fields are filled afterwards).
 		static GameObject CopyHierarchy(GameObject original, Transform parentOfCopy, Dictionary<Object, Object> map, List<MonoBehaviour> scripts, string name)
 		{
 			GameObject copy = new GameObject(name, true);
@@ -692,7 +678,7 @@ namespace UnityEngine
 				{
 					cc = (Component)Activator.CreateInstance(c.GetType(), true);
 					((MonoBehaviour)cc).enabledValue = ((MonoBehaviour)c).enabledValue;
-					scripts.Add((MonoBehaviour)cc);
+					scripts.Add((MonoBehaviour)c);
 				}
 				else if (c is Transform)
 				{
@@ -719,10 +705,8 @@ namespace UnityEngine
 		{
 			for (Type t = original.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 				{
-					if (!f.IsPublic)
-						continue;
 					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !Serializable(f.FieldType))
 						continue;
 					f.SetValue(copy, CopyValue(f.GetValue(original), map));
@@ -772,18 +756,15 @@ namespace UnityEngine
 		static void Frame()
 		{
 			frame++;
-			// the phone's answers to last frame's calls
+			// the phone's answers to last frame's calls (calls made while they are delivered answer next frame)
 			List<KeyValuePair<string, string>> answers = phoneAnswers;
-			phoneAnswers = phoneAnswersNextFrame;
-			phoneAnswersNextFrame = answers;
-			phoneAnswers.Clear();
-			foreach (KeyValuePair<string, string> answer in phoneAnswersNextFrame.ToArray())
+			phoneAnswers = new List<KeyValuePair<string, string>>();
+			foreach (KeyValuePair<string, string> answer in answers)
 			{
 				GameObject cms = GameObject.Find("ZenvirixCMS");
 				if (cms != null)
 					cms.SendMessage(answer.Key, answer.Value);
 			}
-			phoneAnswersNextFrame.Clear();
 
 			// the pointer pressed on a collider
 			if (mouseDown && PointerColliderHit(~0) != null)
@@ -995,11 +976,13 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, string methodName, object value, bool hasValue)
 		{
+			// a method of one parameter (given the value or its default), or of none when no value is given;
+			// the one that matches the call best wins
 			MethodInfo method = null;
 			foreach (MethodInfo m in Methods(owner.GetType(), methodName))
 			{
 				int n = m.GetParameters().Length;
-				if (typeof(IEnumerator).IsAssignableFrom(m.ReturnType) && (n == (hasValue ? 1 : 0) || (n == 1 && !hasValue)))
+				if (typeof(IEnumerator).IsAssignableFrom(m.ReturnType) && (n == 1 || (n == 0 && !hasValue)))
 				{
 					method = m;
 					if (n == (hasValue ? 1 : 0))

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -546,25 +547,8 @@ namespace UnityEngine
 		public Keyframe[] keys
 		{
 			get { return m_Keys.ToArray(); }
-			set
-			{
-				m_Keys = new List<Keyframe>(value ?? new Keyframe[0]);
-				SortKeys();
-			}
-		}
-
-		void SortKeys()
-		{
-			// Stable sort by time.
-			var sorted = new List<Keyframe>(m_Keys);
-			m_Keys.Clear();
-			foreach (Keyframe k in sorted)
-			{
-				int i = m_Keys.Count;
-				while (i > 0 && m_Keys[i - 1].time > k.time)
-					i--;
-				m_Keys.Insert(i, k);
-			}
+			// OrderBy sorts stably: keys of the same time keep their order.
+			set { m_Keys = (value ?? new Keyframe[0]).OrderBy(k => k.time).ToList(); }
 		}
 
 		public float Evaluate(float time)

@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		internal readonly string className;
 
-		internal AndroidJavaObject(string className, bool activity)
+		internal AndroidJavaObject(string className)
 		{
 			this.className = className;
 		}
@@ -67,14 +67,14 @@ namespace UnityEngine
 
 	public partial class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass(string className) : base(className, false)
+		public AndroidJavaClass(string className) : base(className)
 		{
 		}
 
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
 			if (className == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity" && typeof(FieldType) == typeof(AndroidJavaObject))
-				return (FieldType)(object)new AndroidJavaObject("android.app.Activity", true);
+				return (FieldType)(object)new AndroidJavaObject("android.app.Activity");
 			throw new Exception("java.lang.NoSuchFieldError: " + fieldName);
 		}
 	}

@@ -35,8 +35,6 @@ public partial class TextureScale
 
 	static Color At(Color[] pixels, int w, int h, int x, int y)
 	{
-		x = x < 0 ? 0 : (x >= w ? w - 1 : x);
-		y = y < 0 ? 0 : (y >= h ? h - 1 : y);
-		return pixels[x + y * w];
+		return pixels[Mathf.Clamp(x, 0, w - 1) + Mathf.Clamp(y, 0, h - 1) * w];
 	}
 }

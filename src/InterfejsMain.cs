@@ -90,7 +90,7 @@ public class InterfejsMain : MonoBehaviour {
 		
 		GameObject.Find("LanguageManager").GetComponent<LanguageManager>().setChangeLanguageSceneMenu(LanguageManager.chosenLanguage);
 
-		// Dnevna nagrada kada je poceo novi dan od poslednje nagrade; nova nagrada stize pocetkom sledeceg dana
+		// Dnevna nagrada jednom dnevno: kada je poceo novi dan od poslednje ponude (dani zaredom se broje od pocetka sledeceg dana)
 		DateTime lastReward = PlayerPrefs.HasKey("DailyRewardsDate") ? DateTime.Parse(PlayerPrefs.GetString("DailyRewardsDate"), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind) : DateTime.MinValue;
 		if(lastReward.Date < DateTime.Now.Date) {
 			GameObject.Find("IN App Holder desni").GetComponent<DailyRewards>().ShowDailyRewards(lastReward.Date.AddDays(1));

@@ -426,7 +426,11 @@ public static class FarbanjeScena
 		logika.share = share;
 
 		GameObject desni = Napravi("IN App Holder desni", interfejsKamera.transform, 0f, 0f, 10f);
-		Animacija(desni, "In app desni", Klip(null, "EndEvent"));
+		desni.transform.localScale = Vector3.zero;
+		AnimationClip dolazi = Klip(null, "EndEvent"), odlazi = Klip();
+		MeniScena.Skaliraj(dolazi, "", 0, 1, D);
+		MeniScena.Skaliraj(odlazi, "", 1, 0, D);
+		Animacija(desni, "In app desni", dolazi, "in app desni odlazi", odlazi);
 		desni.AddComponent<DailyRewards>();
 		GameObject dan = Dugme("day1", desni.transform);
 		Animacija(dan);

@@ -258,7 +258,8 @@ namespace UnityEngine
 			PointerUp();
 		}
 
-		// Presses the pointer on the active object of that name at (u, v), one frame; false if there is none.
+		// Presses the pointer on the active object of that name at (u, v), one frame; false if there is none
+		// or it is hidden.
 		static bool PointerDown(string command, string name, float u, float v)
 		{
 			GameObject go = GameObject.Find(name);
@@ -266,6 +267,16 @@ namespace UnityEngine
 			{
 				Console.WriteLine(command + ": no active object " + name);
 				return false;
+			}
+			// A collider under a scale of 0 on an axis has no size, and no ray hits it.
+			for (Transform t = go.transform; t != null; t = t.parent)
+			{
+				Vector3 s = t.localScale;
+				if (s.x == 0f || s.y == 0f || s.z == 0f)
+				{
+					Console.WriteLine(command + ": " + name + " is hidden (scale 0)");
+					return false;
+				}
 			}
 			pointerObject = go;
 			pointerUV = new Vector2(u, v);

@@ -91,7 +91,7 @@ public class FarbanjeTests
 		const string n = "show 2IndexEdgeNAIL_OBJ";
 		string izlaz = new Igra().Pokreni(Korak(2, Nokat2, n, "click Undo", n, "click Cetkice_1", Nokat2, n, "click Undo",
 			"click Cetkice_4", Nokat2, n, "click Reset", "wait 1.5", n, "click Hand", "wait 1", "click MiddleFinger1_R", "wait 1",
-			"drag \"3MiddleEdgeNAIL_OBJ/holderNew/New1\" 0.2 0.5 0.8 0.5", "show 3MiddleEdgeNAIL_OBJ", "click ResetAll", "wait 1.5", "show 3MiddleEdgeNAIL_OBJ"));
+			"drag \"3MiddleEdgeNAIL_OBJ/holderNew/New1\" 0.2 0.5 0.8 0.5", "show 3MiddleEdgeNAIL_OBJ", "click Hand", "wait 1", "click ResetAll", "wait 1.5", "show 3MiddleEdgeNAIL_OBJ"));
 		int[] p = Redovi(izlaz, "2IndexEdgeNAIL_OBJ").Select(Painted).ToArray();
 		Assert.Equal(13162, p[0]);
 		Assert.Equal(0, p[1]);
@@ -108,7 +108,7 @@ public class FarbanjeTests
 	{
 		const string lak3 = "\"Holder kupovina red_0/Predmet za kupovinu3\"", cena = "show \"Holder kupovina red_0/Predmet za kupovinu3/BUY holder/Cena\"";
 		var igra = new Igra();
-		string izlaz = igra.Pokreni(Korak(2, "click day1", "click OPI", "wait 1", cena, "click " + lak3, "prefs Coins", "click " + lak3, "wait 1", "prefs Coins", "show Money/\"New Text\""));
+		string izlaz = igra.Pokreni(new[] { "wait 3", "click day1" }.Concat(Korak(2, "click OPI", "wait 1", cena, "click " + lak3, "prefs Coins", "click " + lak3, "wait 1", "prefs Coins", "show Money/\"New Text\"")).ToArray());
 		Assert.Contains("text=\"30\"", Redovi(izlaz, "Holder kupovina red_0/Predmet za kupovinu3/BUY holder/Cena")[0]);
 		Assert.Contains("Coins=30\n", izlaz);
 		Assert.Contains("Coins=0\n", izlaz);
@@ -132,7 +132,7 @@ public class FarbanjeTests
 	public void J20_Cirkon()
 	{
 		string izlaz = new Igra().Pokreni(Korak(2, "click \"Tekst cirkoni\"", "wait 1", "show 2IndexEdgeNAIL_OBJ/Cirkon", "click Rhinestone_1", "wait 1", "click Place", "wait 1",
-			"show 2IndexEdgeNAIL_OBJ/Cirkon", "click Change", "wait 1", "show \"Ceo SHOP\"", "show \"Holder kupovina red_1/Predmet za kupovinu1/BUY holder/Cena\""));
+			"show 2IndexEdgeNAIL_OBJ/Cirkon", "click Rhinestone_1", "wait 1", "click Change", "wait 1", "show \"Ceo SHOP\"", "show \"Holder kupovina red_1/Predmet za kupovinu1/BUY holder/Cena\""));
 		string[] cirkon = Redovi(izlaz, "2IndexEdgeNAIL_OBJ/Cirkon");
 		Assert.Contains("not found", cirkon[0]);
 		Assert.Contains("active=true", cirkon[1]);

@@ -47,7 +47,8 @@ public class MeniTests
 	public void J2_DnevnaNagradaPrviPaSledeciDan()
 	{
 		var igra = new Igra();
-		Assert.Contains("Coins=30", igra.Pokreni("wait 3", "click day1", "prefs Coins"));
+		string prvi = igra.Pokreni("wait 3", "click day1", "prefs Coins", "click day1", "prefs Coins");
+		Assert.Equal(2, prvi.Split("Coins=30\n").Length - 1);
 
 		Upisi(igra, "string", "DailyRewardsDate", DateTime.Now.AddDays(-1).ToString("o"));
 		string izlaz = igra.Pokreni("wait 3", "prefs DailyRewadsLevel", "click day1", "prefs Coins");

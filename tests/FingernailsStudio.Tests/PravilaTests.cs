@@ -151,8 +151,7 @@ public class PravilaTests
 			Program.Start();
 			Host.Wait(3);
 		}
-		Host.Click("day1");
-		Assert.Equal(30 + 60, PlayerPrefs.GetInt("Coins"));
+		Assert.Equal(2, PlayerPrefs.GetInt("DailyRewadsLevel"));
 	}
 
 	// ---- language files (LanguageManager.RefreshTexts) ----

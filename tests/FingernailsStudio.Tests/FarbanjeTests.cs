@@ -121,9 +121,11 @@ public class FarbanjeTests
 	[Fact]
 	public void J19_PaternNaNokat()
 	{
-		string izlaz = new Igra().Pokreni(Korak(2, "click \"Polica za kupovinu nova_5\"", "wait 1", "click Place", "wait 1", "show 2IndexEdgeNAIL_OBJ",
+		string izlaz = new Igra().Pokreni(Korak(2, Nokat2, "click \"Polica za kupovinu nova_5\"", "wait 1", "click Place", "wait 1", "show 2IndexEdgeNAIL_OBJ",
+			"click Undo", "show 2IndexEdgeNAIL_OBJ",
 			"click \"Polica za kupovinu nova_5\"", "wait 1", "click Change", "wait 1", "show \"Ceo SHOP\"", "show \"Holder kupovina red_1/Predmet za kupovinu1/BUY holder/Cena\""));
 		Assert.Equal(512 * 512, Painted(Redovi(izlaz, "2IndexEdgeNAIL_OBJ")[0]));
+		Assert.Equal(13162, Painted(Redovi(izlaz, "2IndexEdgeNAIL_OBJ")[1]));
 		Assert.Contains("pos=(-161.00, 10.50, 8.00)", Redovi(izlaz, "Ceo SHOP")[0]);
 		Assert.Contains("text=\"30\"", Redovi(izlaz, "Holder kupovina red_1/Predmet za kupovinu1/BUY holder/Cena")[0]);
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -43,7 +44,12 @@ public class PravilaTests
 	[Fact]
 	public void Dizajn_SacuvanIProcitanJeIsti()
 	{
-		SakaItem procitan = SacuvajIProcitaj(Dizajn());
+		// on a phone whose numbers have a decimal comma
+		var kultura = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		SakaItem procitan;
+		try { procitan = SacuvajIProcitaj(Dizajn()); }
+		finally { CultureInfo.CurrentCulture = kultura; }
 
 		Assert.Equal(3, procitan.bojaKozeIndex);
 		Assert.Equal("New7", procitan.noktiShape);
@@ -69,6 +75,7 @@ public class PravilaTests
 			(prsten.mesh, prsten.price, prsten.materialDragulj0, prsten.materialDragulj1, prsten.materialDragulj2));
 		Assert.Equal("Cirkon3", prsten.listCirkon.Single().mesh);
 		Assert.Equal(new Color(0.2f, 0.6f, 1f, 1f), prsten.listCirkon[0].baseColor);
+		Assert.Equal(Color.white, prsten.listCirkon[0].refractionColor);
 	}
 
 	// ---- the album's list (SavedItems.xml) ----

@@ -61,6 +61,10 @@ public class Aplikacija : MonoBehaviour {
 	}
 
 	public void RateApp(){
+#if UNITY_IOS
+		Application.OpenURL (rateUrlAppStore);
+#else
 		Application.OpenURL (rateUrlGooglePlay);
+#endif
 	}
 }

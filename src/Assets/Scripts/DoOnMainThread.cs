@@ -1,18 +1,20 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System;
 
 public class DoOnMainThread : MonoBehaviour
 {
-	public static readonly Queue<Action> ExecuteOnMainThread = new Queue<Action>();
+	public static readonly ConcurrentQueue<Action> ExecuteOnMainThread = new ConcurrentQueue<Action>();
 	
 	
 	public void Update()
 	{
-		while (ExecuteOnMainThread.Count > 0)
+		Action action;
+		while (ExecuteOnMainThread.TryDequeue(out action))
 		{
-			ExecuteOnMainThread.Dequeue().Invoke();
+			action.Invoke();
 		}
 	}
 }

@@ -12,6 +12,7 @@ public class LoadItem : MonoBehaviour
 	private GameObject loading;
 	private Material matThumbBase;
 	private bool isDirty;
+	private int loadCount;
 	public LoadItem () {}
 
 	private void Awake ()
@@ -172,6 +173,7 @@ public class LoadItem : MonoBehaviour
 		clearItem();
 		Parser.semafor++;
 		isDirty=false;
+		int myLoad=++loadCount;
 
 		string url=urlThumb;
 		Texture2D tex ;
@@ -192,7 +194,7 @@ public class LoadItem : MonoBehaviour
 				yield break;
 			}
 
-			if(isDirty)
+			if(isDirty || myLoad!=loadCount)
 			{
 				Debug.Log("1. Thumb is dirty!!!");
 				Parser.semafor--;
@@ -219,7 +221,7 @@ public class LoadItem : MonoBehaviour
 		}
 		yield return new WaitForEndOfFrame();
 		
-		if(isDirty)
+		if(isDirty || myLoad!=loadCount)
 		{
 			Debug.Log("Thumb is dirty!!!");
 			Parser.semafor--;

@@ -701,6 +701,7 @@ public class Farbanje : MonoBehaviour
 		teksturaFarbe.Apply (false, false);
 		teksturaFarbeMaskaSljokice.SetPixels32 (arrayFarbeMaskaSljokice);
 		teksturaFarbeMaskaSljokice.Apply (false, false);
+		PushToUndo ();
 		GameObject.Find ("Interfejs kamera").GetComponent<Interfejs> ().ShowUndoButton ();
 		StartCoroutine(Refresh());
 	}

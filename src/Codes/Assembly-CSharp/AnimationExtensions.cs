@@ -202,7 +202,7 @@ internal static class AnimationExtensions
 
         AnimationState _currState = animation[clipName];
 
-        float numFram = numberOfFrames;
+        float numFram = Mathf.Abs(numberOfFrames);
 
         if (player == 1)
         {
@@ -423,7 +423,7 @@ internal static class AnimationExtensions
 
         AnimationState _currState = animation[clipName];
 
-        float numFram = numberOfFrames;
+        float numFram = Mathf.Abs(numberOfFrames);
 
         braker1 = false;
         if (player == 2)

@@ -861,7 +861,14 @@ public class Parser {
                     green = float.Parse(cirkonItem.Attribute("green2").Value, CultureInfo.InvariantCulture);
                     blue = float.Parse(cirkonItem.Attribute("blue2").Value, CultureInfo.InvariantCulture);
                     alpha = float.Parse(cirkonItem.Attribute("alpha2").Value, CultureInfo.InvariantCulture);
-                    cki.refractionColor = new Color(red / (255.0f), green / (255.0f), blue / (255.0f), alpha);
+                    if (red < 2)
+                    {//vec u float
+                        cki.refractionColor = new Color(red, green, blue, alpha);
+                    }
+                    else
+                    {
+                        cki.refractionColor = new Color(red / (255.0f), green / (255.0f), blue / (255.0f), alpha);
+                    }
 
                     ji.listCirkon.Add(cki);
                 }
@@ -898,17 +905,17 @@ public class Parser {
 
                 xmlStikerItemElement.SetAttributeValue("price", stikerItem.price.ToString());
 
-                xmlStikerItemElement.SetAttributeValue("localPositionX", stikerItem.localPosition.x.ToString());
-                xmlStikerItemElement.SetAttributeValue("localPositionY", stikerItem.localPosition.y.ToString());
-                xmlStikerItemElement.SetAttributeValue("localPositionZ", stikerItem.localPosition.z.ToString());
+                xmlStikerItemElement.SetAttributeValue("localPositionX", stikerItem.localPosition.x.ToString(CultureInfo.InvariantCulture));
+                xmlStikerItemElement.SetAttributeValue("localPositionY", stikerItem.localPosition.y.ToString(CultureInfo.InvariantCulture));
+                xmlStikerItemElement.SetAttributeValue("localPositionZ", stikerItem.localPosition.z.ToString(CultureInfo.InvariantCulture));
 
-                xmlStikerItemElement.SetAttributeValue("localScaleX", stikerItem.localScale.x.ToString());
-                xmlStikerItemElement.SetAttributeValue("localScaleY", stikerItem.localScale.y.ToString());
-                xmlStikerItemElement.SetAttributeValue("localScaleZ", stikerItem.localScale.z.ToString());
+                xmlStikerItemElement.SetAttributeValue("localScaleX", stikerItem.localScale.x.ToString(CultureInfo.InvariantCulture));
+                xmlStikerItemElement.SetAttributeValue("localScaleY", stikerItem.localScale.y.ToString(CultureInfo.InvariantCulture));
+                xmlStikerItemElement.SetAttributeValue("localScaleZ", stikerItem.localScale.z.ToString(CultureInfo.InvariantCulture));
 
-                xmlStikerItemElement.SetAttributeValue("localRotationX", stikerItem.localRotation.x.ToString());
-                xmlStikerItemElement.SetAttributeValue("localRotationY", stikerItem.localRotation.y.ToString());
-                xmlStikerItemElement.SetAttributeValue("localRotationZ", stikerItem.localRotation.z.ToString());
+                xmlStikerItemElement.SetAttributeValue("localRotationX", stikerItem.localRotation.x.ToString(CultureInfo.InvariantCulture));
+                xmlStikerItemElement.SetAttributeValue("localRotationY", stikerItem.localRotation.y.ToString(CultureInfo.InvariantCulture));
+                xmlStikerItemElement.SetAttributeValue("localRotationZ", stikerItem.localRotation.z.ToString(CultureInfo.InvariantCulture));
 
                 xmlNokatItemElement.Add(xmlStikerItemElement);
             }
@@ -920,27 +927,27 @@ public class Parser {
                 xmlCirkonItemElement.SetAttributeValue("mesh", cirkonItem.mesh);
                 xmlCirkonItemElement.SetAttributeValue("price", cirkonItem.price.ToString());
                 
-                xmlCirkonItemElement.SetAttributeValue("baseColorR", cirkonItem.baseColor.r.ToString());
-                xmlCirkonItemElement.SetAttributeValue("baseColorG", cirkonItem.baseColor.g.ToString());
-                xmlCirkonItemElement.SetAttributeValue("baseColorB", cirkonItem.baseColor.b.ToString());
-                xmlCirkonItemElement.SetAttributeValue("baseColorA", cirkonItem.baseColor.a.ToString());
+                xmlCirkonItemElement.SetAttributeValue("baseColorR", cirkonItem.baseColor.r.ToString(CultureInfo.InvariantCulture));
+                xmlCirkonItemElement.SetAttributeValue("baseColorG", cirkonItem.baseColor.g.ToString(CultureInfo.InvariantCulture));
+                xmlCirkonItemElement.SetAttributeValue("baseColorB", cirkonItem.baseColor.b.ToString(CultureInfo.InvariantCulture));
+                xmlCirkonItemElement.SetAttributeValue("baseColorA", cirkonItem.baseColor.a.ToString(CultureInfo.InvariantCulture));
                 
-                xmlCirkonItemElement.SetAttributeValue("refractionColorR", cirkonItem.refractionColor.r.ToString());
-                xmlCirkonItemElement.SetAttributeValue("refractionColorG", cirkonItem.refractionColor.g.ToString());
-                xmlCirkonItemElement.SetAttributeValue("refractionColorB", cirkonItem.refractionColor.b.ToString());
-                xmlCirkonItemElement.SetAttributeValue("refractionColorA", cirkonItem.refractionColor.a.ToString());
+                xmlCirkonItemElement.SetAttributeValue("refractionColorR", cirkonItem.refractionColor.r.ToString(CultureInfo.InvariantCulture));
+                xmlCirkonItemElement.SetAttributeValue("refractionColorG", cirkonItem.refractionColor.g.ToString(CultureInfo.InvariantCulture));
+                xmlCirkonItemElement.SetAttributeValue("refractionColorB", cirkonItem.refractionColor.b.ToString(CultureInfo.InvariantCulture));
+                xmlCirkonItemElement.SetAttributeValue("refractionColorA", cirkonItem.refractionColor.a.ToString(CultureInfo.InvariantCulture));
 
-                xmlCirkonItemElement.SetAttributeValue("localPositionX", cirkonItem.localPosition.x.ToString());
-                xmlCirkonItemElement.SetAttributeValue("localPositionY", cirkonItem.localPosition.y.ToString());
-                xmlCirkonItemElement.SetAttributeValue("localPositionZ", cirkonItem.localPosition.z.ToString());
+                xmlCirkonItemElement.SetAttributeValue("localPositionX", cirkonItem.localPosition.x.ToString(CultureInfo.InvariantCulture));
+                xmlCirkonItemElement.SetAttributeValue("localPositionY", cirkonItem.localPosition.y.ToString(CultureInfo.InvariantCulture));
+                xmlCirkonItemElement.SetAttributeValue("localPositionZ", cirkonItem.localPosition.z.ToString(CultureInfo.InvariantCulture));
 
-                xmlCirkonItemElement.SetAttributeValue("localScaleX", cirkonItem.localScale.x.ToString());
-                xmlCirkonItemElement.SetAttributeValue("localScaleY", cirkonItem.localScale.y.ToString());
-                xmlCirkonItemElement.SetAttributeValue("localScaleZ", cirkonItem.localScale.z.ToString());
+                xmlCirkonItemElement.SetAttributeValue("localScaleX", cirkonItem.localScale.x.ToString(CultureInfo.InvariantCulture));
+                xmlCirkonItemElement.SetAttributeValue("localScaleY", cirkonItem.localScale.y.ToString(CultureInfo.InvariantCulture));
+                xmlCirkonItemElement.SetAttributeValue("localScaleZ", cirkonItem.localScale.z.ToString(CultureInfo.InvariantCulture));
 
-                xmlCirkonItemElement.SetAttributeValue("localRotationX", cirkonItem.localRotation.x.ToString());
-                xmlCirkonItemElement.SetAttributeValue("localRotationY", cirkonItem.localRotation.y.ToString());
-                xmlCirkonItemElement.SetAttributeValue("localRotationZ", cirkonItem.localRotation.z.ToString());
+                xmlCirkonItemElement.SetAttributeValue("localRotationX", cirkonItem.localRotation.x.ToString(CultureInfo.InvariantCulture));
+                xmlCirkonItemElement.SetAttributeValue("localRotationY", cirkonItem.localRotation.y.ToString(CultureInfo.InvariantCulture));
+                xmlCirkonItemElement.SetAttributeValue("localRotationZ", cirkonItem.localRotation.z.ToString(CultureInfo.InvariantCulture));
 
                 xmlNokatItemElement.Add(xmlCirkonItemElement);
             }
@@ -962,15 +969,15 @@ public class Parser {
                     XElement xmlCirkonItemElement = new XElement("CIRKONI");
                     xmlCirkonItemElement.SetAttributeValue("mesh", cirkonItem.mesh);
 
-                    xmlCirkonItemElement.SetAttributeValue("red", cirkonItem.baseColor.r.ToString());
-                    xmlCirkonItemElement.SetAttributeValue("green", cirkonItem.baseColor.g.ToString());
-                    xmlCirkonItemElement.SetAttributeValue("blue", cirkonItem.baseColor.b.ToString());
-                    xmlCirkonItemElement.SetAttributeValue("alpha", cirkonItem.baseColor.a.ToString());
+                    xmlCirkonItemElement.SetAttributeValue("red", cirkonItem.baseColor.r.ToString(CultureInfo.InvariantCulture));
+                    xmlCirkonItemElement.SetAttributeValue("green", cirkonItem.baseColor.g.ToString(CultureInfo.InvariantCulture));
+                    xmlCirkonItemElement.SetAttributeValue("blue", cirkonItem.baseColor.b.ToString(CultureInfo.InvariantCulture));
+                    xmlCirkonItemElement.SetAttributeValue("alpha", cirkonItem.baseColor.a.ToString(CultureInfo.InvariantCulture));
 
-                    xmlCirkonItemElement.SetAttributeValue("red2", cirkonItem.refractionColor.r.ToString());
-                    xmlCirkonItemElement.SetAttributeValue("green2", cirkonItem.refractionColor.g.ToString());
-                    xmlCirkonItemElement.SetAttributeValue("blue2", cirkonItem.refractionColor.b.ToString());
-                    xmlCirkonItemElement.SetAttributeValue("alpha2", cirkonItem.refractionColor.a.ToString());
+                    xmlCirkonItemElement.SetAttributeValue("red2", cirkonItem.refractionColor.r.ToString(CultureInfo.InvariantCulture));
+                    xmlCirkonItemElement.SetAttributeValue("green2", cirkonItem.refractionColor.g.ToString(CultureInfo.InvariantCulture));
+                    xmlCirkonItemElement.SetAttributeValue("blue2", cirkonItem.refractionColor.b.ToString(CultureInfo.InvariantCulture));
+                    xmlCirkonItemElement.SetAttributeValue("alpha2", cirkonItem.refractionColor.a.ToString(CultureInfo.InvariantCulture));
 
                     xmlJewelItemElement.Add(xmlCirkonItemElement);
                 }

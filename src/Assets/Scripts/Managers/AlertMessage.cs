@@ -33,7 +33,7 @@ public class AlertMessage : MonoBehaviour {
 			this.transform.localPosition = new Vector3(-165.8767f,2.4698f,-7.213207f);
 		}
 
-		AnimationExtensions.PlayFromStart(this.GetComponent<Animation>(),"Popup reset");
+		this.GetComponent<Animation>().PlayFromStart("Popup reset");
 		StartCoroutine("HideAlertAfterWait",3.0f);
 	}
 
@@ -46,7 +46,7 @@ public class AlertMessage : MonoBehaviour {
 	public void HideAlert()
 	{
 		this.transform.localPosition = new Vector3(-108.92f,19.1f,27.22f);
-		AnimationExtensions.PlayFromEnd(this.GetComponent<Animation>(),"Popup reset");
+		this.GetComponent<Animation>().PlayFromEnd("Popup reset");
 	}
 
 	public void SetAlertText(string text)

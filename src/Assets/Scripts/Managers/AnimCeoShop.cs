@@ -47,7 +47,7 @@ public class AnimCeoShop : MonoBehaviour {
 			if (ModeManager.mode == "LAKOVI" || ModeManager.mode == "PATERNS")
 			{
 				Debug.Log("izalzi lak");
-				AnimationExtensions.PlayFromStart(GameObject.Find("Lak holder").GetComponent<Animation>(),"izalzi lak");
+				GameObject.Find("Lak holder").GetComponent<Animation>().PlayFromStart("izalzi lak");
 			}
 		}
 	}

@@ -14,7 +14,7 @@ public class AnimCetkiceOdlaze : MonoBehaviour {
 	public void PlayAnimCetkiceOdlaze(bool isChangeMode)
 	{
 		changeMode = isChangeMode;
-		AnimationExtensions.PlayFromStart(this.gameObject.GetComponent<Animation>(),"Odlaze cetkice");
+		this.gameObject.GetComponent<Animation>().PlayFromStart("Odlaze cetkice");
 	}
 
 	public void EndEvent()

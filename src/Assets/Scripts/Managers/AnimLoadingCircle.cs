@@ -17,7 +17,7 @@ public class AnimLoadingCircle : MonoBehaviour {
 	{
 		if (this.gameObject.GetComponent<Animation>()["Loading vrti dolazi"].speed == 1)
 		{
-			AnimationExtensions.PlayFromStart(this.gameObject.GetComponent<Animation>(),"Loading vrti");
+			this.gameObject.GetComponent<Animation>().PlayFromStart("Loading vrti");
 		}
 	}
 }

@@ -6,13 +6,13 @@ public class AnimLoadingIntro : MonoBehaviour {
 	{
 		if (this.gameObject.GetComponent<Animation>()["Intro privanex"].speed == 1)
 		{
-			AnimationExtensions.PlayFromEnd(GameObject.Find("Holder lakova meni").GetComponent<Animation>(),"Lak iz menija nestaje");
+			GameObject.Find("Holder lakova meni").GetComponent<Animation>().PlayFromEnd("Lak iz menija nestaje");
 			Invoke("WaitForIdle",0.5f);
 		}
 	}
 
 	void WaitForIdle()
 	{
-		AnimationExtensions.PlayFromEnd(GameObject.Find("Holder lakova meni").GetComponent<Animation>(),"Lakovi meni idle");
+		GameObject.Find("Holder lakova meni").GetComponent<Animation>().PlayFromEnd("Lakovi meni idle");
 	}
 }

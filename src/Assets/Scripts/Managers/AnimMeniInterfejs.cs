@@ -14,7 +14,7 @@ public class AnimMeniInterfejs : MonoBehaviour {
 	{
 		if (this.gameObject.GetComponent<Animation>()["Meni izlazi"].speed == -1)
 		{
-			AnimationExtensions.PlayFromStart(this.gameObject.GetComponent<Animation>(), "Settings izlazi");
+			this.gameObject.GetComponent<Animation>().PlayFromStart("Settings izlazi");
 			GameObject.Find("LanguageManager").GetComponent<LanguageManager>().SetSettings(GameObject.Find("Dugme inventori").transform.FindChild("New Text").gameObject,true);
 		}
 	}
@@ -23,7 +23,7 @@ public class AnimMeniInterfejs : MonoBehaviour {
 	{
 		if (this.gameObject.GetComponent<Animation>()["Settings izlazi"].speed == -1)
 		{
-			AnimationExtensions.PlayFromStart(this.gameObject.GetComponent<Animation>(),"Meni izlazi");
+			this.gameObject.GetComponent<Animation>().PlayFromStart("Meni izlazi");
 			GameObject.Find("LanguageManager").GetComponent<LanguageManager>().SetSettings(GameObject.Find("Dugme inventori").transform.FindChild("New Text").gameObject,false);
 		}
 	}

@@ -13,7 +13,7 @@ public class AnimPaleteOdlaze : MonoBehaviour {
 	public void PlayAnimPaleteOdlaze(bool isChangeMode)
 	{
 		changeMode = isChangeMode;
-		AnimationExtensions.PlayFromStart(this.gameObject.GetComponent<Animation>(),"Cirkoni odlaze");
+		this.gameObject.GetComponent<Animation>().PlayFromStart("Cirkoni odlaze");
 	}
 
 	public void EndEvent()

@@ -13,7 +13,7 @@ public class AnimPozePozadine : MonoBehaviour {
 		{
 			isPozadinePresed = false;
 			DisableColliders();
-			AnimationExtensions.PlayFromEnd(gameObject.GetComponent<Animation>(),"Pozadine izlaze");
+			gameObject.GetComponent<Animation>().PlayFromEnd("Pozadine izlaze");
 		}
 		else
 		{
@@ -21,7 +21,7 @@ public class AnimPozePozadine : MonoBehaviour {
 			{
 			isPosesPresed = true;
 			DisableColliders();
-			AnimationExtensions.PlayFromStart(gameObject.GetComponent<Animation>(),"Poze izlaze");
+			gameObject.GetComponent<Animation>().PlayFromStart("Poze izlaze");
 			}
 			else
 			{
@@ -36,7 +36,7 @@ public class AnimPozePozadine : MonoBehaviour {
 		{
 			isPosesPresed = false;
 			DisableColliders();
-			AnimationExtensions.PlayFromEnd(GetComponent<Animation>(),"Poze izlaze");
+			GetComponent<Animation>().PlayFromEnd("Poze izlaze");
 		}
 		else
 		{
@@ -44,7 +44,7 @@ public class AnimPozePozadine : MonoBehaviour {
 			{
 			isPozadinePresed = true;
 			DisableColliders();
-			AnimationExtensions.PlayFromStart(gameObject.GetComponent<Animation>(),"Pozadine izlaze");
+			gameObject.GetComponent<Animation>().PlayFromStart("Pozadine izlaze");
 			}
 		}
 	}
@@ -67,7 +67,7 @@ public class AnimPozePozadine : MonoBehaviour {
 		{
 			isPosesPresed = true;
 			DisableColliders();
-			AnimationExtensions.PlayFromStart(gameObject.GetComponent<Animation>(),"Poze izlaze");
+			gameObject.GetComponent<Animation>().PlayFromStart("Poze izlaze");
 		}
 	}
 
@@ -77,7 +77,7 @@ public class AnimPozePozadine : MonoBehaviour {
 		{
 			isPozadinePresed = true;
 			DisableColliders();
-			AnimationExtensions.PlayFromStart(gameObject.GetComponent<Animation>(),"Pozadine izlaze");
+			gameObject.GetComponent<Animation>().PlayFromStart("Pozadine izlaze");
 		}
 	}
 

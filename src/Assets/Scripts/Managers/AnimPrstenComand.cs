@@ -7,7 +7,7 @@ public class AnimPrstenComand : MonoBehaviour {
 	{
 		if (this.gameObject.GetComponent<Animation>()["Bira prst"].speed == 1)
 		{
-			AnimationExtensions.PlayFromStart(this.gameObject.GetComponent<Animation>(),"bira prst idle");
+			this.gameObject.GetComponent<Animation>().PlayFromStart("bira prst idle");
 		}
 	}
 }

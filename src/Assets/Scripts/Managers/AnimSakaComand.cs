@@ -13,7 +13,7 @@ public class AnimSakaComand : MonoBehaviour {
 	public void PlayAnimDugmiciOdlaze(bool isChangeMode)
 	{
 		changeMode = isChangeMode;
-		AnimationExtensions.PlayFromEnd(this.gameObject.GetComponent<Animation>(),"Kartica nokti izlazi");
+		this.gameObject.GetComponent<Animation>().PlayFromEnd("Kartica nokti izlazi");
 	}
 
 		public void StartEvent()

@@ -67,7 +67,7 @@ internal static class AnimationExtensions
         {
             yield break;
         }
-        _currState.normalizedTime += (float)numberOfFrames / frameCount * step;
+        _currState.normalizedTime += numberOfFrames / frameCount * step;
         if (_currState.normalizedTime > 1)
         {
             _currState.normalizedTime = _currState.normalizedTime - 1;
@@ -93,7 +93,7 @@ internal static class AnimationExtensions
         {
             yield break;
         }
-        _currState.normalizedTime += (float)numberOfFrames / frameCount * step;
+        _currState.normalizedTime += numberOfFrames / frameCount * step;
         if (_currState.normalizedTime > 1)
         {
             _currState.normalizedTime = _currState.normalizedTime - 1;
@@ -121,7 +121,7 @@ internal static class AnimationExtensions
         {
             yield break;
         }
-        _currState.normalizedTime += (float)numberOfFrames / frameCount * step;
+        _currState.normalizedTime += numberOfFrames / frameCount * step;
         if (_currState.normalizedTime > 1)
         {
             _currState.normalizedTime = _currState.normalizedTime - 1;
@@ -145,15 +145,15 @@ internal static class AnimationExtensions
         if (numberOfFrames < 0)
         {
             step = -1;
-            numberOfFrames = -(float)numberOfFrames;
+            numberOfFrames = -numberOfFrames;
         }
 
         float funCounter = 0.03f;
 
-        while (counter < (float)numberOfFrames)
+        while (counter < numberOfFrames)
         {
 
-            if (counter <= (float)numberOfFrames / 2f)
+            if (counter <= numberOfFrames / 2f)
             {
                 funCounter += 0.03f;
             }
@@ -162,7 +162,7 @@ internal static class AnimationExtensions
                 funCounter -= 0.03f;
             }
 
-            _currState.normalizedTime += (float)funCounter / frameCount * step;
+            _currState.normalizedTime += funCounter / frameCount * step;
             if (_currState.normalizedTime > 1)
             {
                 _currState.normalizedTime = _currState.normalizedTime - 1;
@@ -174,7 +174,7 @@ internal static class AnimationExtensions
 
             animation.Sample();
             yield return new WaitForEndOfFrame();
-            counter += (float)Mathf.Abs(funCounter);
+            counter += Mathf.Abs(funCounter);
         }
 
         yield return null;
@@ -258,11 +258,11 @@ internal static class AnimationExtensions
         if (numberOfFrames < 0)
         {
             step = -1;
-            numberOfFrames = -(float)numberOfFrames;
+            numberOfFrames = -numberOfFrames;
         }
 
 
-        while (counter < (float)numberOfFrames)
+        while (counter < numberOfFrames)
         {
 
             if (braker1 == true && player == 1)
@@ -301,15 +301,15 @@ internal static class AnimationExtensions
                     frames = 1f;
                 }
 
-                if (counter > (float)numberOfFrames - 8f)
+                if (counter > numberOfFrames - 8f)
                 {
                     frames = 0.3f;
                 }
-                else if (counter > (float)numberOfFrames - 18f)
+                else if (counter > numberOfFrames - 18f)
                 {
                     frames = 0.6f;
                 }
-                else if (counter > (float)numberOfFrames - 34f)
+                else if (counter > numberOfFrames - 34f)
                 {
                     frames = 0.8f;
                 }
@@ -336,7 +336,7 @@ internal static class AnimationExtensions
                 frames = frames * animSpeed4;
             }
 
-            _currState.normalizedTime += (float)frames / frameCount * step;
+            _currState.normalizedTime += frames / frameCount * step;
 
             if (_currState.normalizedTime > 1)
             {
@@ -475,11 +475,11 @@ internal static class AnimationExtensions
         if (numberOfFrames < 0)
         {
             step = -1;
-            numberOfFrames = -(float)numberOfFrames;
+            numberOfFrames = -numberOfFrames;
         }
 
 
-        while (counter < (float)numberOfFrames)
+        while (counter < numberOfFrames)
         {
 
             if (braker1 == true && player == 1)
@@ -518,15 +518,15 @@ internal static class AnimationExtensions
                     frames = 1f;
                 }
 
-                if (counter > (float)numberOfFrames - 8f)
+                if (counter > numberOfFrames - 8f)
                 {
                     frames = 0.3f;
                 }
-                else if (counter > (float)numberOfFrames - 18f)
+                else if (counter > numberOfFrames - 18f)
                 {
                     frames = 0.6f;
                 }
-                else if (counter > (float)numberOfFrames - 34f)
+                else if (counter > numberOfFrames - 34f)
                 {
                     frames = 0.8f;
                 }
@@ -553,7 +553,7 @@ internal static class AnimationExtensions
                 frames = frames * animSpeed4;
             }
 
-            _currState.normalizedTime += (float)frames / frameCount * step;
+            _currState.normalizedTime += frames / frameCount * step;
 
             if (_currState.normalizedTime > 1)
             {
@@ -696,10 +696,10 @@ internal static class AnimationExtensions
         if (numberOfFrames < 0)
         {
             step = -1;
-            numberOfFrames = -(float)numberOfFrames;
+            numberOfFrames = -numberOfFrames;
         }
 
-        while (counter < (float)numberOfFrames)
+        while (counter < numberOfFrames)
         {
 
             if (speedUp)
@@ -721,15 +721,15 @@ internal static class AnimationExtensions
                     frames = 1f;
                 }
 
-                if (counter > (float)numberOfFrames - 8f)
+                if (counter > numberOfFrames - 8f)
                 {
                     frames = 0.3f;
                 }
-                else if (counter > (float)numberOfFrames - 18f)
+                else if (counter > numberOfFrames - 18f)
                 {
                     frames = 0.6f;
                 }
-                else if (counter > (float)numberOfFrames - 34f)
+                else if (counter > numberOfFrames - 34f)
                 {
                     frames = 0.8f;
                 }
@@ -756,7 +756,7 @@ internal static class AnimationExtensions
                 frames = frames * animSpeed4;
             }
 
-            _currState.normalizedTime += (float)frames / frameCount * step;
+            _currState.normalizedTime += frames / frameCount * step;
 
             if (_currState.normalizedTime > 1)
             {
@@ -882,7 +882,7 @@ internal static class AnimationExtensions
             yield return new WaitForEndOfFrame();
             counter += (float)skipFrames;
         }
-        _currState.normalizedTime += (float)(numberOfFrames - counter) / 240f * step;
+        _currState.normalizedTime += (numberOfFrames - counter) / 240f * step;
         if (_currState.normalizedTime > 1)
         {
             _currState.normalizedTime = _currState.normalizedTime - 1;

@@ -322,9 +322,7 @@ public class Farbanje : MonoBehaviour
 					if(texPozicijaOld.x != texPozicija.x
 					   || texPozicijaOld.y != texPozicija.y) {
 						Point[] arrayPoint = NamestiListuTacakaZaFarbanje();
-						int length = arrayPoint.Length;
-						
-						NamestiListuBojaZaTexturu(arrayPoint, length, true);
+						NamestiListuBojaZaTexturu(arrayPoint, arrayPoint.Length, true);
 						
 						teksturaFarbe.SetPixels32 (arrayFarbe);
 						teksturaFarbe.Apply (false, false);
@@ -357,9 +355,7 @@ public class Farbanje : MonoBehaviour
 
 					if(parametarskaCetkica || sprejCetkica) {
 					Point[] arrayPoint = NamestiListuTacakaZaFarbanje();
-					int length = arrayPoint.Length;
-					
-					NamestiListuBojaZaTexturu(arrayPoint, length, false);
+					NamestiListuBojaZaTexturu(arrayPoint, arrayPoint.Length, false);
 					
 					teksturaFarbe.SetPixels32 (arrayFarbe);
 					teksturaFarbe.Apply (false, false);

@@ -176,9 +176,7 @@ public class Parser {
 
             
 
-            Vector3 returnVector = new Vector3(listCameraMove[index].x, listCameraMove[index].y, listCameraMove[index].z);
-
-            return returnVector;
+            return new Vector3(listCameraMove[index].x, listCameraMove[index].y, listCameraMove[index].z);
         }
         
         Debug.Log("return ZERO");
@@ -218,9 +216,7 @@ public class Parser {
         {
             lastCirkonPresed = index;
 
-            Vector3 returnVector = new Vector3(listInterfaceChangePlace[index].x, listInterfaceChangePlace[index].y, listInterfaceChangePlace[index].z);
-
-            return returnVector;
+            return new Vector3(listInterfaceChangePlace[index].x, listInterfaceChangePlace[index].y, listInterfaceChangePlace[index].z);
         }
         
         Debug.Log("return ZERO");

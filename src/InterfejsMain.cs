@@ -110,7 +110,7 @@ public class InterfejsMain : MonoBehaviour {
 			}
 			else
 			{
-				ZenvirixCMS.Instance.ShowExitInterstitial(4);
+				ZenvirixCMS.Instance.ShowExitInterstitial(ZenvirixCMS.EXIT_INTERSTITIAL);
 			}
 		}
 		
@@ -345,6 +345,6 @@ public class InterfejsMain : MonoBehaviour {
 	
 	void ExitApp()
 	{
-		ZenvirixCMS.Instance.ShowExitInterstitial(4);
+		ZenvirixCMS.Instance.ShowExitInterstitial(ZenvirixCMS.EXIT_INTERSTITIAL);
 	}
 }

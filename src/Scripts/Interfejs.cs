@@ -667,7 +667,7 @@ public class Interfejs : MonoBehaviour
 					}
 					else if(releasedItem.name == "Watch video")//Dugme za video reward
 					{
-						ZenvirixCMS.Instance.ShowVideoReward(int.Parse("6"));
+						ZenvirixCMS.Instance.ShowVideoReward(int.Parse(ZenvirixCMS.REWARD_VIDEO));
 					}
 					else if(releasedItem.name == "Download")//Dugme za install NAIL POLISH GAME
 					{

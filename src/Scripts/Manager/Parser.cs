@@ -1087,7 +1087,7 @@ public class Parser {
                 showAd = 0;
 
                 Debug.Log("Next Option Interstitial");
-			   ZenvirixCMS.Instance.ShowInterstitial(2);
+			   ZenvirixCMS.Instance.ShowInterstitial(ZenvirixCMS.NEXT_OPTION_INTERSTITIAL);
             }
         }
     }
@@ -1095,7 +1095,7 @@ public class Parser {
     public static void ShowAdSave()
     {
         Debug.Log("Save Interstitial");
-		ZenvirixCMS.Instance.ShowInterstitial(3);
+		ZenvirixCMS.Instance.ShowInterstitial(ZenvirixCMS.SAVE_INTERSTITIAL);
     }
 
     public static int durationMultiPlicator = 86400;

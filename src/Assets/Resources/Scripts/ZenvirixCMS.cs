@@ -174,7 +174,7 @@ public class ZenvirixCMS : MonoBehaviour {
         switch (appID)
         {
             //Unity Video ad
-            case "6":
+            case REWARD_VIDEO:
                 switch (message)
                 {
                     case "Ready":
@@ -240,7 +240,7 @@ public class ZenvirixCMS : MonoBehaviour {
                 break;
             case "NotReady":
                 //4 - exit
-                if(int.Parse(appID) == 4)
+                if(int.Parse(appID) == EXIT_INTERSTITIAL)
                 {
                     exitIntertitialShown = true;
                 }

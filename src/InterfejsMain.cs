@@ -11,14 +11,14 @@ public class InterfejsMain : MonoBehaviour {
 	public static LoadItem pressedLoadItem = null;
 	
 	void Awake() {
-		string tempString;
+		string savedItemsXml;
 		
 		if (PlayerPrefs.HasKey ("isFirstStart")) {
 			string path = Path.Combine (Parser.GetDataPath (), "Save/XML/SavedItems.xml");	// Kreiraj kombinovanu putanju do fajla iz dve putanje data i xml odatoteke
 			
 			using (StreamReader reader = new StreamReader(path))	// Kreiraj reader koji cita iz odredjene putanje
 			{
-				tempString = reader.ReadToEnd();	// Iz navedene putanje sadrzaj koji ce sadrzati stringu
+				savedItemsXml = reader.ReadToEnd();	// Iz navedene putanje sadrzaj koji ce sadrzati stringu
 			}
 			
 		}
@@ -26,7 +26,7 @@ public class InterfejsMain : MonoBehaviour {
 		{
 			TextAsset textAsset = (TextAsset)Resources.Load ("XML/StartSave");
 			
-			tempString = textAsset.ToString ();
+			savedItemsXml = textAsset.ToString ();
 			
 			string path = Path.Combine (Parser.GetDataPath (), "Save");
 			
@@ -41,9 +41,9 @@ public class InterfejsMain : MonoBehaviour {
 		}
 		
 		
-		Debug.Log("result: " + tempString);
+		Debug.Log("result: " + savedItemsXml);
 		
-		Parser.ReadXMLsavedDesign(tempString);
+		Parser.ReadXMLsavedDesign(savedItemsXml);
 		
 		if(PlayerPrefs.HasKey ("isFirstStart") == false)
 		{

@@ -779,16 +779,16 @@ public class Interfejs : MonoBehaviour
 			{
 				if(isStikerZoomMode)//Ako  je tu da povelci stiker na dole gore
 				{
-					float distanceY = (Input.mousePosition.x - prethodnaPozicija.x) / this.GetComponent<Camera>().aspect;
+					float distanceX = (Input.mousePosition.x - prethodnaPozicija.x) / this.GetComponent<Camera>().aspect;
 					prethodnaPozicija = Input.mousePosition;
 					
-					stikerovanje.ZoomStiker(distanceY);
+					stikerovanje.ZoomStiker(distanceX);
 				}else if(isStikerRotationMode)
 				{
-					float distanceY = (Input.mousePosition.x - prethodnaPozicija.x) / this.GetComponent<Camera>().aspect;//Gde se senajde mis posle pomeranja
+					float distanceX = (Input.mousePosition.x - prethodnaPozicija.x) / this.GetComponent<Camera>().aspect;//Gde se senajde mis posle pomeranja
 					prethodnaPozicija = Input.mousePosition;
 					
-					stikerovanje.RotateStiker(distanceY);
+					stikerovanje.RotateStiker(distanceX);
 				}
 			}
 		} 
@@ -945,23 +945,23 @@ public class Interfejs : MonoBehaviour
 				{
 
 					Debug.Log(e.ToString());
-					int firstParam = i * height + j;
-					int second = (height-j-1)*width + i;
-					Debug.Log("Index  i: " + i + "  j:  " + j + " second: "+ second + " first: " + firstParam);
+					int firstIndex = i * height + j;
+					int secondIndex = (height-j-1)*width + i;
+					Debug.Log("Index  i: " + i + "  j:  " + j + " second: "+ secondIndex + " first: " + firstIndex);
 					break;
 				}
 			}
 		}
 		
-		Texture2D resian = new Texture2D(height,width,TextureFormat.RGB24,false);//bude da sacuva izmenjenu Image u ovom tekstuunu
+		Texture2D rotatedTexture = new Texture2D(height,width,TextureFormat.RGB24,false);//bude da sacuva izmenjenu Image u ovom tekstuunu
 		
-		resian.SetPixels(npixs);
-		resian.Apply(false,false);
+		rotatedTexture.SetPixels(npixs);
+		rotatedTexture.Apply(false,false);
 		
 		//Basic GARBAGE Colector
 		pixs = null;
 		npixs = null;
-		return resian;
+		return rotatedTexture;
 	}
 
 	

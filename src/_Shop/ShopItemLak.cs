@@ -75,17 +75,17 @@ public class ShopItemLak : ShopItem
             cena.text = dataItem.price.ToString();
             GetComponent<SpriteRenderer>().sprite = spriteCena;
         }
-        Material type = (Material)Resources.Load("Material/Lak_" + dataItem.type);
-        bocica.transform.FindChild("ChinaGlazeLak").GetComponent<Renderer>().material = type;
+        Material materialLak = (Material)Resources.Load("Material/Lak_" + dataItem.type);
+        bocica.transform.FindChild("ChinaGlazeLak").GetComponent<Renderer>().material = materialLak;
         if(dataItem.type == "regular")
         {
-            Material tip = (Material)Resources.Load("Material/lorealpoklopac_regular_11");
-            bocica.transform.FindChild("poklopac").GetComponent<Renderer>().material = tip;
+            Material materialPoklopac = (Material)Resources.Load("Material/lorealpoklopac_regular_11");
+            bocica.transform.FindChild("poklopac").GetComponent<Renderer>().material = materialPoklopac;
         }
         else
         {
-            Material tip = (Material)Resources.Load("Material/lorealpoklopac_glitter");
-            bocica.transform.FindChild("poklopac").GetComponent<Renderer>().material = tip;
+            Material materialPoklopac = (Material)Resources.Load("Material/lorealpoklopac_glitter");
+            bocica.transform.FindChild("poklopac").GetComponent<Renderer>().material = materialPoklopac;
         }
         bocica.transform.FindChild("ChinaGlazeLak").GetComponent<Renderer>().material.SetColor("_BaseColor", dataItem.mainColor);
         

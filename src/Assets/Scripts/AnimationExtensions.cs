@@ -80,7 +80,7 @@ internal static class AnimationExtensions
         yield return null;
     }
 
-    public static System.Collections.IEnumerator PlayFrame(this Animation animation, string clipName, float numberOfFrames, float frameCount, ShopKartica obj)
+    public static System.Collections.IEnumerator PlayFrame(this Animation animation, string clipName, float numberOfFrames, float frameCount, ShopKartica kartica)
     {
         AnimationState _currState = animation[clipName];
         int step = 1;
@@ -97,18 +97,18 @@ internal static class AnimationExtensions
         if (_currState.normalizedTime > 1)
         {
             _currState.normalizedTime = _currState.normalizedTime - 1;
-            obj.MyCurrentCardNum -= 5;
+            kartica.MyCurrentCardNum -= 5;
         }
         else if (_currState.normalizedTime < 0)
         {
             _currState.normalizedTime = 1f + _currState.normalizedTime;
-            obj.MyCurrentCardNum += 5;
+            kartica.MyCurrentCardNum += 5;
         }
 
         yield return null;
     }
 
-    public static System.Collections.IEnumerator PlayFrame(this Animation animation, string clipName, float numberOfFrames, float frameCount, LoadKartica obj)
+    public static System.Collections.IEnumerator PlayFrame(this Animation animation, string clipName, float numberOfFrames, float frameCount, LoadKartica kartica)
     {
         AnimationState _currState = animation[clipName];
         int step = 1;
@@ -125,12 +125,12 @@ internal static class AnimationExtensions
         if (_currState.normalizedTime > 1)
         {
             _currState.normalizedTime = _currState.normalizedTime - 1;
-            obj.MyCurrentCardNum -= 4;
+            kartica.MyCurrentCardNum -= 4;
         }
         else if (_currState.normalizedTime < 0)
         {
             _currState.normalizedTime = 1f + _currState.normalizedTime;
-            obj.MyCurrentCardNum += 4;
+            kartica.MyCurrentCardNum += 4;
         }
 
         yield return null;

@@ -431,8 +431,8 @@ public class Farbanje : MonoBehaviour
 			if(firstPhaseCount > 0 && (texPozicijaOld.x != 0 && texPozicijaOld.y != 0)) {
 				firstPhaseArray = new Point[firstPhaseCount];
 				for(int i = 1; i < firstPhaseCount ; ++i) {
-					Vector2 ret = Vector2.Lerp(new Vector2(texPozicijaOld.x, texPozicijaOld.y), new Vector2(texPozicija.x, texPozicija.y), i * (poludimenzija / stepDivider) / distance);
-					firstPhaseArray[i-1] = new Point((int)Mathf.Floor(ret.x), (int)Mathf.Floor(ret.y));
+					Vector2 tacka = Vector2.Lerp(new Vector2(texPozicijaOld.x, texPozicijaOld.y), new Vector2(texPozicija.x, texPozicija.y), i * (poludimenzija / stepDivider) / distance);
+					firstPhaseArray[i-1] = new Point((int)Mathf.Floor(tacka.x), (int)Mathf.Floor(tacka.y));
 				}
 				firstPhaseArray[firstPhaseCount-1] = texPozicija;
 			} else {
@@ -490,10 +490,10 @@ public class Farbanje : MonoBehaviour
 			cetMaxLevo = texPozicija.x < polusirinaCetkice ? texPozicija.x : polusirinaCetkice;
 			cetMaxDole = texPozicija.y < poluvisinaCetkice ? texPozicija.y : poluvisinaCetkice;
 			
-			float temp = (dimenzijeFarbe.x-1)-(texPozicija.x);
-			cetMaxDesno = temp < polusirinaCetkice ? (int)temp : polusirinaCetkice;
-			temp = (dimenzijeFarbe.y-1)-(texPozicija.y);
-			cetMaxGore = temp < poluvisinaCetkice ? (int)temp : poluvisinaCetkice;
+			float doIvice = (dimenzijeFarbe.x-1)-(texPozicija.x);
+			cetMaxDesno = doIvice < polusirinaCetkice ? (int)doIvice : polusirinaCetkice;
+			doIvice = (dimenzijeFarbe.y-1)-(texPozicija.y);
+			cetMaxGore = doIvice < poluvisinaCetkice ? (int)doIvice : poluvisinaCetkice;
 
 
 			brX = -cetMaxLevo;
@@ -521,13 +521,13 @@ public class Farbanje : MonoBehaviour
 					}
 					
 					
-					var temp1 = indMask + (brY/2 * dimenzijeFarbe.x/2 + brX/2);
+					var brIndMask = indMask + (brY/2 * dimenzijeFarbe.x/2 + brX/2);
 					if(lakType == "glitter") {
 						byte v = 0;
-						arrayFarbeMaskaSljokice[temp1] = new Color32(v, v, v, (byte)(Mathf.Clamp(arrayFarbeMaskaSljokice[temp1].a + bojaCetkice.a, 0, 255)));
+						arrayFarbeMaskaSljokice[brIndMask] = new Color32(v, v, v, (byte)(Mathf.Clamp(arrayFarbeMaskaSljokice[brIndMask].a + bojaCetkice.a, 0, 255)));
 					} else { //glitter off
 						byte v = 255;
-						arrayFarbeMaskaSljokice[temp1] = new Color32(v, v, v, (byte)(Mathf.Clamp(arrayFarbeMaskaSljokice[temp1].a - bojaCetkice.a, 0, 255)));
+						arrayFarbeMaskaSljokice[brIndMask] = new Color32(v, v, v, (byte)(Mathf.Clamp(arrayFarbeMaskaSljokice[brIndMask].a - bojaCetkice.a, 0, 255)));
 					}
 					++brY;
 				}

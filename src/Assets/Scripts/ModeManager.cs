@@ -104,24 +104,24 @@ public class ModeManager : MonoBehaviour {
 	
 	string getAnimationName(string tMode)
 	{
-		string setMode = "null";
+		string animationName = "null";
 		switch(tMode)
 		{
 			case "CIRKONI":
-				setMode = "Cirkon kategorija";
+				animationName = "Cirkon kategorija";
 				break;
 			case  "JEWELS":
-				setMode = "jewels kategorija";
+				animationName = "jewels kategorija";
 				break;
 			case  "LAKOVI":
 			case  "PATERNS":
-				setMode = "Polisher kategorija";
+				animationName = "Polisher kategorija";
 				break;
 			case  "STICKERS":
-				setMode = "Sticker kategorija";
+				animationName = "Sticker kategorija";
 				break;
 		}
-		return setMode;
+		return animationName;
 	}
 	
 	void EndEvent(string clipName)
@@ -134,13 +134,13 @@ public class ModeManager : MonoBehaviour {
 	
 	GameObject RaycastFunction(Vector3 vector)
 	{
-		int maskLoad=1 << 11;
+		int layerMask=1 << 11;
 		
-		Ray boop = kamera.ScreenPointToRay(vector);
-		RaycastHit shoop;
-		if (Physics.Raycast(boop, out shoop, 500, maskLoad ))
+		Ray ray = kamera.ScreenPointToRay(vector);
+		RaycastHit hit;
+		if (Physics.Raycast(ray, out hit, 500, layerMask ))
 		{
-			return shoop.collider.gameObject;
+			return hit.collider.gameObject;
 		}
 		return null;
 	}

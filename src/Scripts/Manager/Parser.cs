@@ -999,8 +999,8 @@ public class Parser {
     {
         listSaveItem = new List<SaveItem>();
         XElement xmlElement = XElement.Parse(result);
-        IEnumerable<XElement> enumerableStikerItem = xmlElement.Elements("saveItem");
-        foreach (var itemXML in enumerableStikerItem)
+        IEnumerable<XElement> enumerableSaveItem = xmlElement.Elements("saveItem");
+        foreach (var itemXML in enumerableSaveItem)
         {
             SaveItem si = new SaveItem();
             si.indexName = int.Parse(itemXML.Attribute("indexName").Value);
@@ -1022,18 +1022,18 @@ public class Parser {
 
         foreach (SaveItem item in listSaveItem)
         {
-            XElement xmlStikerItemElement = new XElement("saveItem");
-            xmlStikerItemElement.SetAttributeValue("indexName", item.indexName.ToString());
-            xmlStikerItemElement.SetAttributeValue("userName", item.userName.ToString());
+            XElement xmlSaveItemElement = new XElement("saveItem");
+            xmlSaveItemElement.SetAttributeValue("indexName", item.indexName.ToString());
+            xmlSaveItemElement.SetAttributeValue("userName", item.userName.ToString());
             if (item.date.Year != 2000)
             {
-                xmlStikerItemElement.SetAttributeValue("date", item.date.ToString());
+                xmlSaveItemElement.SetAttributeValue("date", item.date.ToString());
             }
             else {
-                xmlStikerItemElement.SetAttributeValue("date", "-");
+                xmlSaveItemElement.SetAttributeValue("date", "-");
             }
            
-            xmlSaveElement.Add(xmlStikerItemElement);
+            xmlSaveElement.Add(xmlSaveItemElement);
         }
         Debug.Log("Save : " + filePath);
         SaveXMLfile(xmlSaveElement, filePath);

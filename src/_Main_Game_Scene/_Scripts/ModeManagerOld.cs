@@ -209,43 +209,43 @@ public class ModeManagerOld : MonoBehaviour
     {
         float offset = 80f / frameCount;
         force = 0;
-        float temp = transform.FindChild("CIRKONI").GetComponent<Animation>()[karticaScrol].normalizedTime - offset;
-        if (Mathf.Abs(temp) > Mathf.Abs(transform.FindChild("JEWELS").GetComponent<Animation>()[karticaScrol].normalizedTime - offset))
+        float snapDistance = transform.FindChild("CIRKONI").GetComponent<Animation>()[karticaScrol].normalizedTime - offset;
+        if (Mathf.Abs(snapDistance) > Mathf.Abs(transform.FindChild("JEWELS").GetComponent<Animation>()[karticaScrol].normalizedTime - offset))
         {
-            temp = transform.FindChild("JEWELS").GetComponent<Animation>()[karticaScrol].normalizedTime - offset;
+            snapDistance = transform.FindChild("JEWELS").GetComponent<Animation>()[karticaScrol].normalizedTime - offset;
         }
-        if (Mathf.Abs(temp) > Mathf.Abs(transform.FindChild("LAKOVI").GetComponent<Animation>()[karticaScrol].normalizedTime - offset))
+        if (Mathf.Abs(snapDistance) > Mathf.Abs(transform.FindChild("LAKOVI").GetComponent<Animation>()[karticaScrol].normalizedTime - offset))
         {
-            temp = transform.FindChild("LAKOVI").GetComponent<Animation>()[karticaScrol].normalizedTime - offset;
+            snapDistance = transform.FindChild("LAKOVI").GetComponent<Animation>()[karticaScrol].normalizedTime - offset;
         }
-        if (Mathf.Abs(temp) > Mathf.Abs(transform.FindChild("STICKERS").GetComponent<Animation>()[karticaScrol].normalizedTime - offset))
+        if (Mathf.Abs(snapDistance) > Mathf.Abs(transform.FindChild("STICKERS").GetComponent<Animation>()[karticaScrol].normalizedTime - offset))
         {
-            temp = transform.FindChild("STICKERS").GetComponent<Animation>()[karticaScrol].normalizedTime - offset;
+            snapDistance = transform.FindChild("STICKERS").GetComponent<Animation>()[karticaScrol].normalizedTime - offset;
         }
-        temp *= -1;
-        StartCoroutine(transform.FindChild("CIRKONI").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(temp * frameCount), frameCount));
-        StartCoroutine(transform.FindChild("JEWELS").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(temp * frameCount), frameCount));
-        StartCoroutine(transform.FindChild("LAKOVI").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(temp * frameCount), frameCount));
-        StartCoroutine(transform.FindChild("STICKERS").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(temp * frameCount), frameCount));
+        snapDistance *= -1;
+        StartCoroutine(transform.FindChild("CIRKONI").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(snapDistance * frameCount), frameCount));
+        StartCoroutine(transform.FindChild("JEWELS").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(snapDistance * frameCount), frameCount));
+        StartCoroutine(transform.FindChild("LAKOVI").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(snapDistance * frameCount), frameCount));
+        StartCoroutine(transform.FindChild("STICKERS").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(snapDistance * frameCount), frameCount));
     }
     void SnapToMode(string mode)
     {
         float offset = 80f / frameCount;
         force = 0;
-        float temp = transform.FindChild(mode).GetComponent<Animation>()[karticaScrol].normalizedTime - offset;
-        temp *= -1;
-        StartCoroutine(transform.FindChild("CIRKONI").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(temp * frameCount), frameCount));
-        StartCoroutine(transform.FindChild("JEWELS").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(temp * frameCount), frameCount));
-        StartCoroutine(transform.FindChild("LAKOVI").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(temp * frameCount), frameCount));
-        StartCoroutine(transform.FindChild("STICKERS").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(temp * frameCount), frameCount));
+        float snapDistance = transform.FindChild(mode).GetComponent<Animation>()[karticaScrol].normalizedTime - offset;
+        snapDistance *= -1;
+        StartCoroutine(transform.FindChild("CIRKONI").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(snapDistance * frameCount), frameCount));
+        StartCoroutine(transform.FindChild("JEWELS").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(snapDistance * frameCount), frameCount));
+        StartCoroutine(transform.FindChild("LAKOVI").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(snapDistance * frameCount), frameCount));
+        StartCoroutine(transform.FindChild("STICKERS").GetComponent<Animation>().Play(karticaScrol, Mathf.Floor(snapDistance * frameCount), frameCount));
     }
 
     GameObject RaycastFunction(Vector3 vector)
     {
-        int tmp = (1 << 11);
+        int layerMask = (1 << 11);
         Ray ray = kamera.ScreenPointToRay(vector);
         RaycastHit hit;
-        if (Physics.Raycast(ray, out hit, 500.0f, tmp))
+        if (Physics.Raycast(ray, out hit, 500.0f, layerMask))
         {
             return hit.collider.gameObject;
         }

@@ -216,11 +216,11 @@ public class LoadKarticeManager : MonoBehaviour {
 	{
 		int maskLoad=1 << 0;
 		
-		Ray boop = kamera.GetComponent<Camera>().ScreenPointToRay(vector);
-		RaycastHit shoop;
-		if (Physics.Raycast(boop, out shoop, 500, maskLoad ))
+		Ray ray = kamera.GetComponent<Camera>().ScreenPointToRay(vector);
+		RaycastHit hit;
+		if (Physics.Raycast(ray, out hit, 500, maskLoad ))
 		{
-			return shoop.collider.gameObject;
+			return hit.collider.gameObject;
 		}
 		return null;
 	}

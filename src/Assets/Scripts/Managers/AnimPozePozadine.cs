@@ -103,8 +103,8 @@ public class AnimPozePozadine : MonoBehaviour {
 		{
 			Debug.Log("SetPoza " + pozaName);
 			lastPoza = pozaName;
-			int intBoost = GameObject.Find("HandLoRezNailsHiRezLinked06 1").GetComponent<Animator>().GetInteger("flagPoza");
-			GameObject.Find("HandLoRezNailsHiRezLinked06 1").GetComponent<Animator>().SetInteger("flag", intBoost+2);
+			int lastFlagPoza = GameObject.Find("HandLoRezNailsHiRezLinked06 1").GetComponent<Animator>().GetInteger("flagPoza");
+			GameObject.Find("HandLoRezNailsHiRezLinked06 1").GetComponent<Animator>().SetInteger("flag", lastFlagPoza+2);
 
 		switch (pozaName) {
 		case "Poza1":

@@ -252,7 +252,7 @@ public class ShopKartica : MonoBehaviour {
 		
 		set
 		{
-			int tempNum = myCurrentCardNum;
+			int lastNum = myCurrentCardNum;
 			
 			myCurrentCardNum = value;	
 			
@@ -267,7 +267,7 @@ public class ShopKartica : MonoBehaviour {
 				myCurrentCardNum = myCurrentCardNum % shopKarticaManager.countKartice;
 			}		
 			
-			if(tempNum != myCurrentCardNum || isSetStartNum)
+			if(lastNum != myCurrentCardNum || isSetStartNum)
 			{				
 				if(myCurrentCardNum * shopKarticaManager.thumbCount < ModeManager.listCurrentModeItems.Count)
 				{

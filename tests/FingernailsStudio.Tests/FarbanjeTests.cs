@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static Igra;
 
-// The painting jobs J12-J32 (JOBS.md "Painting"), run as a player runs them.
+// The painting scene's jobs, run as a player runs them.
 public class FarbanjeTests
 {
 	const string Nokat2 = "drag \"2IndexEdgeNAIL_OBJ/holderNew/New1\" 0.2 0.5 0.8 0.5";
@@ -31,7 +31,7 @@ public class FarbanjeTests
 	static int Painted(string linija) => int.Parse(linija.Split("_MainTex=")[1].Split("painted=")[1].Split(' ')[0]);
 
 	[Fact]
-	public void J12_NoviDizajn()
+	public void NoviDizajn()
 	{
 		string izlaz = new Igra().Pokreni(Korak(0, "show femaleHand", "show 4RingEdgeNAIL_OBJ/holderNew/New1",
 			"show 4RingEdgeNAIL_OBJ/holderNew/New2", "show StikerInterface_0", "show RingInterface_0/RingWithStone", "show Next"));
@@ -44,7 +44,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J13_CarobnjakNapredINazadDoMenija()
+	public void CarobnjakNapredINazadDoMenija()
 	{
 		string izlaz = new Igra().Pokreni(Korak(3, "show \"Kamera holder\"", "click Previous", "wait 2", "click Hand", "wait 1",
 			"click Previous", "wait 2", "click Previous", "wait 2", "click Previous", "wait 3", "show \"Dugme New\""));
@@ -53,14 +53,14 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J14_BojaKoze()
+	public void BojaKoze()
 	{
 		string izlaz = new Igra().Pokreni(Korak(0, "click BojaKoze_2", "show femaleHand"));
 		Assert.Contains("color=RGBA(0.698, 0.675, 0.569, 1.000)", Redovi(izlaz, "femaleHand")[0]);
 	}
 
 	[Fact]
-	public void J15_OblikNoktaIPitanjeKadImaStikera()
+	public void OblikNoktaIPitanjeKadImaStikera()
 	{
 		string izlaz = new Igra().Pokreni(Korak(1, "click NoktiShape_New3", "show 5PinkyEdgeNAIL_OBJ/holderNew/New3",
 			"show 1ThumbEdgeNAIL_OBJ/holderNew/New1", "click Next", "wait 1", "click \"Tekst stikeri\"", "wait 1", "click StikerInterface_0", "wait 1",
@@ -77,7 +77,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J16_ZumNaNokat4()
+	public void ZumNaNokat4()
 	{
 		string izlaz = new Igra().Pokreni(Korak(2, "click Hand", "wait 1", "click RingFinger1_R", "wait 1",
 			Nokat2, "drag \"4RingEdgeNAIL_OBJ/holderNew/New1\" 0.2 0.5 0.8 0.5", "show 4RingEdgeNAIL_OBJ", "show 2IndexEdgeNAIL_OBJ"));
@@ -86,7 +86,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J17_CetkiceUndoResetResetAll()
+	public void CetkiceUndoResetResetAll()
 	{
 		const string n = "show 2IndexEdgeNAIL_OBJ";
 		string izlaz = new Igra().Pokreni(Korak(2, Nokat2, n, "click Undo", n, "click Cetkice_1", Nokat2, n, "click Undo",
@@ -104,7 +104,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J18_KupovinaLakaOstajePosleRestarta()
+	public void KupovinaLakaOstajePosleRestarta()
 	{
 		const string lak3 = "\"Holder kupovina red_0/Predmet za kupovinu3\"", cena = "show \"Holder kupovina red_0/Predmet za kupovinu3/BUY holder/Cena\"";
 		var igra = new Igra();
@@ -119,7 +119,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J19_PaternNaNokat()
+	public void PaternNaNokat()
 	{
 		string izlaz = new Igra().Pokreni(Korak(2, Nokat2, "click \"Polica za kupovinu nova_5\"", "wait 1", "click Place", "wait 1", "show 2IndexEdgeNAIL_OBJ",
 			"click Undo", "show 2IndexEdgeNAIL_OBJ",
@@ -131,7 +131,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J20_Cirkon()
+	public void Cirkon()
 	{
 		string izlaz = new Igra().Pokreni(Korak(2, "click \"Tekst cirkoni\"", "wait 1", "show 2IndexEdgeNAIL_OBJ/Cirkon", "click Rhinestone_1", "wait 1", "click Place", "wait 1",
 			"show 2IndexEdgeNAIL_OBJ/Cirkon", "click Rhinestone_1", "wait 1", "click Change", "wait 1", "show \"Ceo SHOP\"", "show \"Holder kupovina red_1/Predmet za kupovinu1/BUY holder/Cena\""));
@@ -143,7 +143,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J21_StikerZumKopijaBrisanje()
+	public void StikerZumKopijaBrisanje()
 	{
 		const string s = "show 2IndexEdgeNAIL_OBJ/Stiker";
 		string izlaz = new Igra().Pokreni(Korak(2, "click \"Tekst stikeri\"", "wait 1", "click StikerInterface_0", "wait 1", "click Place", "wait 1",
@@ -157,7 +157,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J22_PrstenNaPrstIBrisanje()
+	public void PrstenNaPrstIBrisanje()
 	{
 		string izlaz = new Igra().Pokreni(Korak(2, "click \"Tekst nakit\"", "wait 1", "click RingInterface_0", "wait 1", "click Place", "wait 1",
 			"click \"Dugme da bira prst_2\"", "wait 1", "show RingInstanca_2/RingWithStone", "click RingInstanca_2", "click JewelRemove", "show RingInstanca_2/RingWithStone"));
@@ -167,7 +167,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J23_KopijaNokta1NaNokat3()
+	public void KopijaNokta1NaNokat3()
 	{
 		string izlaz = new Igra().Pokreni(Korak(2, "click Hand", "wait 1", "click ThumbFinger1_R", "wait 1", "drag \"1ThumbEdgeNAIL_OBJ/holderNew/New1\" 0.2 0.5 0.8 0.5",
 			"click Hand", "wait 1", "show 3MiddleEdgeNAIL_OBJ", "click Copy", "wait 1", "click \"Copy dugme_1\"", "click \"Copy dugme_3\"", "show 3MiddleEdgeNAIL_OBJ"));
@@ -177,7 +177,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J24_OkretanjeRuke()
+	public void OkretanjeRuke()
 	{
 		UKoraku(0);
 		Transform saka = GameObject.Find("femaleHandNUL").transform;
@@ -187,7 +187,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J25_PozaIPozadina()
+	public void PozaIPozadina()
 	{
 		UKoraku(3, "click POZE", "wait 1", "click Poza3", "click POZADINE", "wait 1", "click pozadina2");
 		Assert.Equal(3, GameObject.Find("HandLoRezNailsHiRezLinked06 1").GetComponent<Animator>().GetInteger("flagPoza"));
@@ -197,7 +197,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J26_SlikaUGaleriju()
+	public void SlikaUGaleriju()
 	{
 		var igra = new Igra();
 		igra.Pokreni(Korak(3, "click PHOTO", "wait 1"));
@@ -207,7 +207,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J27_Deljenje()
+	public void Deljenje()
 	{
 		string izlaz = new Igra().Pokreni(Korak(3, "click share3", "type \"My nails\"", "show \"TextEditor/New Text\""));
 		Assert.Contains("text=\"My nails \"", Redovi(izlaz, "TextEditor/New Text")[0]);
@@ -216,7 +216,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J28_NemaVidea()
+	public void NemaVidea()
 	{
 		string izlaz = new Igra().Pokreni(Korak(0, "click Money", "click \"Watch video\"", "show \"PopupAlert/New Text\"", "show PopupAlert"));
 		Assert.Contains("phone: ShowVideoReward(\"6\")", izlaz);
@@ -225,7 +225,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J29_PreuzimanjeSledecegUrla()
+	public void PreuzimanjeSledecegUrla()
 	{
 		var igra = new Igra();
 		string izlaz = igra.Pokreni(Korak(0, "click Money", "click Download"));
@@ -238,7 +238,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J30_PanelNovcica()
+	public void PanelNovcica()
 	{
 		string izlaz = new Igra().Pokreni(Korak(0, "click Money", "show MaskaInAppInterface", "click MaskaInAppInterface", "show MaskaInAppInterface"));
 		string[] maska = Redovi(izlaz, "MaskaInAppInterface");
@@ -247,7 +247,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J31_ZavrsiISacuvaj()
+	public void ZavrsiISacuvaj()
 	{
 		var igra = new Igra();
 		string izlaz = igra.Pokreni(Korak(3, "click Next", "wait 1", "click FinishSaveOK", "wait 3", "click \"Dugme Load\"", "wait 2",
@@ -265,7 +265,7 @@ public class FarbanjeTests
 	}
 
 	[Fact]
-	public void J32_NazadZatvaraPanelProdavnicuZum()
+	public void NazadZatvaraPanelProdavnicuZum()
 	{
 		string izlaz = new Igra().Pokreni(Korak(2, "click Money", "key escape", "show MaskaInAppInterface", "click OPI", "wait 1", "key escape", "wait 1",
 			"show \"Ceo SHOP\"", "key escape", "wait 2", "show \"Kamera holder\"", "key escape", "wait 2", "key escape", "wait 2", "key escape", "wait 3", "show \"Dugme New\""));

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using static Igra;
 
-// Jobs J1-J11 ("Meni scena"): the game run as a player runs it (Igra), J11 in this process (only the phone shows the alert).
+// The menu scene's jobs: the game run as a player runs it (Igra); closing the alert runs in this process (only the phone shows the alert).
 public class MeniTests
 {
 	const string Kartica = "Load Album/LOAD_red_1/KARTICA LOAD 0";
@@ -23,7 +23,7 @@ public class MeniTests
 	}
 
 	[Fact]
-	public void J1_PrviStartPisePocetneDizajneIMeni()
+	public void PrviStartPisePocetneDizajneIMeni()
 	{
 		var igra = new Igra();
 		string izlaz = igra.Pokreni("wait 3", "prefs SaveIndex", Show("MENI prvi/Dugme New/New Text"), Show("MENI prvi/Dugme Load/New Text"),
@@ -44,7 +44,7 @@ public class MeniTests
 	}
 
 	[Fact]
-	public void J2_DnevnaNagradaPrviPaSledeciDan()
+	public void DnevnaNagradaPrviPaSledeciDan()
 	{
 		var igra = new Igra();
 		string prvi = igra.Pokreni("wait 3", "click day1", "prefs Coins", "click day1", "prefs Coins");
@@ -57,7 +57,7 @@ public class MeniTests
 	}
 
 	[Fact]
-	public void J3_ZvukSeGasiPamtiIPali()
+	public void ZvukSeGasiPamtiIPali()
 	{
 		var igra = new Igra();
 		string izlaz = igra.Pokreni("wait 3", "click \"Dugme inventori\"", "click \"Dugme Sound\"", Show("MENI prvi/Dugme Sound/New Text"), "prefs SoundOn");
@@ -74,7 +74,7 @@ public class MeniTests
 	}
 
 	[Fact]
-	public void J4_NemackiJezikIzZastavePamtiSe()
+	public void NemackiJezikIzZastavePamtiSe()
 	{
 		var de = XElement.Load(Path.Combine(AppContext.BaseDirectory, "Resources/XML/Language/Language_de.xml"));
 		var igra = new Igra();
@@ -90,7 +90,7 @@ public class MeniTests
 	}
 
 	[Fact]
-	public void J5_PodesavanjaOtvaraIZatvara()
+	public void PodesavanjaOtvaraIZatvara()
 	{
 		string izlaz = new Igra().Pokreni("wait 3", "click \"Dugme inventori\"", Show("MENI prvi/Dugme inventori/New Text"), Show("MENI prvi/Dugme Sound"),
 			"prefs Razmak", "click \"Dugme inventori\"", Show("MENI prvi/Dugme inventori/New Text"), Show("MENI prvi/Dugme Sound"));
@@ -102,14 +102,14 @@ public class MeniTests
 	}
 
 	[Fact]
-	public void J6_OcenaOtvaraGooglePlay()
+	public void OcenaOtvaraGooglePlay()
 	{
 		string izlaz = new Igra().Pokreni("wait 3", "click \"Dugme Rate\"");
 		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.examplestudio.nails3d", izlaz);
 	}
 
 	[Fact]
-	public void J7_AlbumPokazujeDizajneSkrolujeIVracaSe()
+	public void AlbumPokazujeDizajneSkrolujeIVracaSe()
 	{
 		string red = "Load Album/LOAD_red_0";
 		string izlaz = new Igra().Pokreni("wait 3", "click \"Dugme Load\"", "wait 2", Show(red + "/KARTICA LOAD 0/New Text"), Show(red + "/KARTICA LOAD 1/New Text"),
@@ -128,7 +128,7 @@ public class MeniTests
 	}
 
 	[Fact]
-	public void J8_UcitavaSacuvaniDizajn()
+	public void UcitavaSacuvaniDizajn()
 	{
 		string izlaz = new Igra().Pokreni("wait 3", "click \"Dugme Load\"", "wait 2", "click \"KARTICA LOAD 0\"", "click \"Textura Dugmici_11\"", "wait 5",
 			Show("femaleHand"), Show("1ThumbEdgeNAIL_OBJ/holderNew/New3"), Show("5PinkyEdgeNAIL_OBJ/holderNew/New3"), Show("1ThumbEdgeNAIL_OBJ/holderNew/New1"),
@@ -145,7 +145,7 @@ public class MeniTests
 	}
 
 	[Fact]
-	public void J9_BriseSacuvaniDizajnPosleOdustajanja()
+	public void BriseSacuvaniDizajnPosleOdustajanja()
 	{
 		var igra = new Igra();
 		igra.Pokreni("wait 3");
@@ -178,7 +178,7 @@ public class MeniTests
 	}
 
 	[Fact]
-	public void J10_NazadUMenijuTraziIzlaznuReklamu()
+	public void NazadUMenijuTraziIzlaznuReklamu()
 	{
 		string izlaz = new Igra().Pokreni("wait 3", "key escape");
 		Assert.Contains("phone: ShowExitInterstitial(\"4\")", izlaz);
@@ -186,7 +186,7 @@ public class MeniTests
 	}
 
 	[Fact]
-	public void J11_AlertCloseSkrivaPoruku()
+	public void AlertCloseSkrivaPoruku()
 	{
 		UIgri.Pokreni();
 		Host.Wait(3);

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using Xunit;
 
-// J33-J36: calls from the phone side and components, through the objects that hold them, in this process.
+// Calls from the phone side and components, through the objects that hold them, in this process.
 public class TelefonTests
 {
 	// What the game prints (Debug.Log, the phone, OpenURL) while the action runs.
@@ -37,7 +37,7 @@ public class TelefonTests
 	static int Novcici => PlayerPrefs.GetInt("Coins");
 
 	[Fact]
-	public void J33_VideoIInstaliranaAplikacijaDajuNovcice()
+	public void VideoIInstaliranaAplikacijaDajuNovcice()
 	{
 		GameObject cms = Farbanje();
 		cms.SendMessage("VideoRewardStatus", "Reward#6");
@@ -57,7 +57,7 @@ public class TelefonTests
 	}
 
 	[Fact]
-	public void J33_DozvolaIReklame()
+	public void DozvolaIReklame()
 	{
 		GameObject cms = Meni();
 		ZenvirixCMS zenvirix = cms.GetComponent<ZenvirixCMS>();
@@ -93,7 +93,7 @@ public class TelefonTests
 	}
 
 	[Fact]
-	public void J33_PorukeKojeSamoBeleze()
+	public void PorukeKojeSamoBeleze()
 	{
 		GameObject cms = Meni();
 		bool baner = ZenvirixCMS.bannerReady;
@@ -119,7 +119,7 @@ public class TelefonTests
 	}
 
 	[Fact]
-	public void J34_CeneKupovinaIFacebook()
+	public void CeneKupovinaIFacebook()
 	{
 		Farbanje();
 		GameObject menadzer = GameObject.Find("ZenvirixManager");
@@ -143,7 +143,7 @@ public class TelefonTests
 	}
 
 	[Fact]
-	public void J35_PauzaPokazujeLazniLoadingDoIstekaVremena()
+	public void PauzaPokazujeLazniLoadingDoIstekaVremena()
 	{
 		Meni();
 		GameObject popup = GameObject.Find("FakeLoading").transform.GetChild(0).gameObject;
@@ -158,7 +158,7 @@ public class TelefonTests
 	}
 
 	[Fact]
-	public void J35_UFarbanjuITelefonGaSkriva()
+	public void UFarbanjuITelefonGaSkriva()
 	{
 		GameObject cms = Farbanje();
 		GameObject popup = GameObject.Find("FakeLoading").transform.GetChild(0).gameObject;
@@ -172,7 +172,7 @@ public class TelefonTests
 	}
 
 	[Fact]
-	public void J36_ArapskiTekstoviNaStartu()
+	public void ArapskiTekstoviNaStartu()
 	{
 		UIgri.Pokreni();
 		string arapski = "مَرْحَبًا بكم 123";
@@ -196,7 +196,7 @@ public class TelefonTests
 	}
 
 	[Fact]
-	public void J36_KomponenteUMeniju()
+	public void KomponenteUMeniju()
 	{
 		Meni();
 		Assert.Equal(DepthTextureMode.Depth, GameObject.Find("Main Camera").GetComponent<Camera>().depthTextureMode);
@@ -215,7 +215,7 @@ public class TelefonTests
 	}
 
 	[Fact]
-	public void J36_OpenUrlSamoKadaMrezaOdgovori()
+	public void OpenUrlSamoKadaMrezaOdgovori()
 	{
 		Meni();
 		Aplikacija aplikacija = GameObject.Find("Aplikacija").GetComponent<Aplikacija>();
@@ -230,7 +230,7 @@ public class TelefonTests
 	}
 
 	[Fact]
-	public void J36_RotationScriptOkreceRoditelja()
+	public void RotationScriptOkreceRoditelja()
 	{
 		UIgri.Pokreni();
 		GameObject roditelj = new GameObject("Roditelj");

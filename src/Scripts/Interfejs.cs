@@ -374,8 +374,8 @@ public class Interfejs : MonoBehaviour
 					}
 					else if(releasedItem.name == "Reset")//Dugme za reset farbe
 					{
-						StopCoroutine(ResetInterstitialCoroutine());
-						StartCoroutine(ResetInterstitialCoroutine());
+						StopCoroutine("ResetInterstitialCoroutine");
+						StartCoroutine("ResetInterstitialCoroutine");
 					}
 					else if(releasedItem.name == "Undo")//Dugme za undo
 					{
@@ -444,8 +444,8 @@ public class Interfejs : MonoBehaviour
 					}
 					else if(releasedItem.name == "ResetAll")//Dugme za reset svega
 					{
-						StopCoroutine(ResetAllInterstitialCoroutine());
-						StartCoroutine(ResetAllInterstitialCoroutine());
+						StopCoroutine("ResetAllInterstitialCoroutine");
+						StartCoroutine("ResetAllInterstitialCoroutine");
 					}
 					else if(releasedItem.name == "OPI")//Dugme za Shop lakova
 					{

@@ -34,6 +34,7 @@ public class AlertMessage : MonoBehaviour {
 		}
 
 		this.GetComponent<Animation>().PlayFromStart("Popup reset");
+		StopCoroutine("HideAlertAfterWait");
 		StartCoroutine("HideAlertAfterWait",3.0f);
 	}
 

@@ -90,8 +90,8 @@ public class FarbanjeTests
 	{
 		const string n = "show 2IndexEdgeNAIL_OBJ";
 		string izlaz = new Igra().Pokreni(Korak(2, Nokat2, n, "click Undo", n, "click Cetkice_1", Nokat2, n, "click Undo",
-			"click Cetkice_4", Nokat2, n, "click Reset", "wait 1.5", n, "click Hand", "wait 1", "click MiddleFinger1_R", "wait 1",
-			"drag \"3MiddleEdgeNAIL_OBJ/holderNew/New1\" 0.2 0.5 0.8 0.5", "show 3MiddleEdgeNAIL_OBJ", "click Hand", "wait 1", "click ResetAll", "wait 1.5", "show 3MiddleEdgeNAIL_OBJ"));
+			"click Cetkice_4", Nokat2, n, "click Reset", "click Reset", "wait 1.5", n, "click Hand", "wait 1", "click MiddleFinger1_R", "wait 1",
+			"drag \"3MiddleEdgeNAIL_OBJ/holderNew/New1\" 0.2 0.5 0.8 0.5", "show 3MiddleEdgeNAIL_OBJ", "click Hand", "wait 1", "click ResetAll", "click ResetAll", "wait 1.5", "show 3MiddleEdgeNAIL_OBJ"));
 		int[] p = Redovi(izlaz, "2IndexEdgeNAIL_OBJ").Select(Painted).ToArray();
 		Assert.Equal(13162, p[0]);
 		Assert.Equal(0, p[1]);
@@ -101,6 +101,8 @@ public class FarbanjeTests
 		int[] n3 = Redovi(izlaz, "3MiddleEdgeNAIL_OBJ").Select(Painted).ToArray();
 		Assert.Equal(p[3], n3[0]);
 		Assert.Equal(0, n3[1]);
+		// a second tap while the reset waits starts it again: one interstitial per reset
+		Assert.Equal(2, izlaz.Split('\n').Count(l => l == "phone: ShowInterstitial(\"2\")"));
 	}
 
 	[Fact]
@@ -218,10 +220,13 @@ public class FarbanjeTests
 	[Fact]
 	public void NemaVidea()
 	{
-		string izlaz = new Igra().Pokreni(Korak(0, "click Money", "click \"Watch video\"", "show \"PopupAlert/New Text\"", "show PopupAlert"));
+		string izlaz = new Igra().Pokreni(Korak(0, "click Money", "click \"Watch video\"", "show \"PopupAlert/New Text\"", "show PopupAlert",
+			"wait 2", "click \"Watch video\"", "wait 1.5", "show PopupAlert"));
 		Assert.Contains("phone: ShowVideoReward(\"6\")", izlaz);
 		Assert.Contains("text=\"No Video Available!\"", Redovi(izlaz, "PopupAlert/New Text")[0]);
 		Assert.Contains("pos=(-165.88, 2.47, -7.21)", Redovi(izlaz, "PopupAlert")[0]);
+		// the second alert keeps its own three seconds
+		Assert.Contains("pos=(-165.88, 2.47, -7.21)", Redovi(izlaz, "PopupAlert")[1]);
 	}
 
 	[Fact]

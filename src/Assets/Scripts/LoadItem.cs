@@ -152,6 +152,10 @@ public class LoadItem : MonoBehaviour
 		yield return new WaitForEndOfFrame();
 		while(Parser.semafor>Parser.semaforLimit)
 		{
+			if(mySave==null)
+			{
+				yield break;
+			}
 			string filePath;
 			if(mySave.indexName==0 || mySave.indexName==1)
 			{
@@ -224,6 +228,7 @@ public class LoadItem : MonoBehaviour
 		if(isDirty || myLoad!=loadCount)
 		{
 			Debug.Log("Thumb is dirty!!!");
+			DestroyObject(tex);
 			Parser.semafor--;
 			yield break;
 		}

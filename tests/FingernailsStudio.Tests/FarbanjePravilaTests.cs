@@ -101,6 +101,21 @@ public class FarbanjePravilaTests
 		Assert.Equal(new byte[4], redovi.Skip(2).Select(v => Piksel(0.5f, v).a).ToArray());
 	}
 
+	// Choosing another nail lets the copy of the last nail's picture go.
+	[Fact]
+	public void DrugiNokatOslobadjaStaruKopiju()
+	{
+		DoFarbanja();
+		Farbanje farbanje = GameObject.Find("Farbanje").GetComponent<Farbanje>();
+		Texture2D stara = farbanje.teksturaFarbeOld;
+		Host.Click("Hand");
+		Host.Wait(1);
+		Host.Click("RingFinger1_R");
+		Host.Wait(1);
+		Assert.True(stara == null);
+		Assert.True(farbanje.teksturaFarbeOld != null);
+	}
+
 	[Fact]
 	public void PaternJeObojenBojomLaka()
 	{

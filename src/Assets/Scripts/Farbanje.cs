@@ -154,6 +154,7 @@ public class Farbanje : MonoBehaviour
 		arrayFarbeMaskaSljokice = null;
         UcitajFarbu();
         UcitajCetkicu();
+		UnityEngine.Object.Destroy(teksturaFarbeOld);
 		teksturaFarbeOld = new Texture2D (teksturaFarbe.width, teksturaFarbe.height);
 		teksturaFarbeOld.SetPixels32 (teksturaFarbe.GetPixels32 ());
 		teksturaFarbeOld.Apply (false);

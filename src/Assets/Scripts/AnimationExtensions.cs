@@ -313,7 +313,7 @@ internal static class AnimationExtensions
                 {
                     frames = 0.8f;
                 }
-                else
+                else if (counter >= 20)
                 {
                     frames = 1f;
                 }
@@ -425,7 +425,10 @@ internal static class AnimationExtensions
 
         float numFram = Mathf.Abs(numberOfFrames);
 
-        braker1 = false;
+        if (player == 1)
+        {
+            braker1 = false;
+        }
         if (player == 2)
         {
             animSpeed2 = numFram / totalFramesPlay;
@@ -530,7 +533,7 @@ internal static class AnimationExtensions
                 {
                     frames = 0.8f;
                 }
-                else
+                else if (counter >= 20)
                 {
                     frames = 1f;
                 }
@@ -733,7 +736,7 @@ internal static class AnimationExtensions
                 {
                     frames = 0.8f;
                 }
-                else
+                else if (counter >= 20)
                 {
                     frames = 1f;
                 }
